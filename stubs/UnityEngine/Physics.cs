@@ -91,7 +91,6 @@ namespace UnityEngine
     {
         public GameObject gameObject;
         public Vector3 impulse;
-        public Transform transform { get { return gameObject.transform; } }
     }
 
     public struct RaycastHit
