@@ -14,7 +14,6 @@ public class LoginTests
 
     public LoginTests()
     {
-        Host.Reset();
         PlayerPrefs.DeleteAll();
         PlayerPrefs.Save();
         StartScreen();
