@@ -153,6 +153,24 @@ public class iniciaPruebas : MonoBehaviour
     }
 
 
+    /// <summary>
+    /// Test n's button (n from 1 to 7) opens its intro on page 1, with its vehicle preview.
+    /// </summary>
+    public void pulsadoPrueba(int n)
+    {
+        GameObject[][] pantallas = { pantallas1, pantallas2, pantallas3, pantallas4, pantallas5, pantallas6, pantallas7 };
+        GameObject[] pruebas = { prueba1, prueba2, prueba3, prueba4, prueba5, prueba6, prueba7 };
+        GameObject[] vehiculos = { peaton, bicicleta, patinete, coche, autobus, helicoptero, desastre };
+        g.nprueba = n;
+        g.npantalla = 1;
+        g.ntotalpantallas = pantallas[n - 1].Length;
+        pruebas[n - 1].SetActive(true);
+        vehiculos[n - 1].SetActive(true);
+        pantallas[n - 1][0].SetActive(true);
+        controlNext();
+    }
+
+
 
 
     /// <summary>
