@@ -18,6 +18,7 @@ public class patineteController : MonoBehaviour
 
     public void Update()
     {
+        g.pedaleando = Input.GetAxis("Vertical") != 0f;
         // The collider is switched off while the vertical axis is non-zero and back on when it is
         // released; each fault branch turns it on again.
         if (Input.GetAxis("Vertical") != 0f)
@@ -171,7 +172,7 @@ public class patineteController : MonoBehaviour
         {
             g.mensajeError = 26;
         }
-        if (g.mensajeError > 0)
+        if (g.mensajeError > 0 && g.mensajeError < 91)
         {
             base.GetComponent<Collider>().enabled = true;
             this.velocidad = 0f;
@@ -264,6 +265,11 @@ public class patineteController : MonoBehaviour
                 UnityEngine.Object.Destroy(GameObject.Find("puntoMedio13B"));
                 this.destino.transform.position = GameObject.Find("puntoFinal13").transform.position;
             }
+        }
+        if (name == "#Destino")
+        {
+            g.mensajeError = 80;
+            g.jugando = false;
         }
         if (name == "#AUtoviaEntrada")
         {

@@ -37,6 +37,7 @@ public class ciclistaController : MonoBehaviour
 			velocidad=0;
 			return;
 		}
+		g.pedaleando = Input.GetAxis ("Vertical") != 0;
 		// While moving forward or back the collider is off so floor edges do not block the bike.
 		if (Input.GetAxis ("Vertical") != 0) {
 			GetComponent<Collider>().enabled = false; //desactiva box collider para no chocar con suelos
@@ -129,8 +130,8 @@ public class ciclistaController : MonoBehaviour
 		 	g.mensajeError=26; // por no estar en zona prohibida
 		 }
 
-		 // Any error code ends the ride, re-enables the collider and brakes with high drag.
-		 if (g.mensajeError>0) {
+		 // A fault of the ride (the scene's own codes start at 91) ends it, re-enables the collider and brakes with high drag.
+		 if (g.mensajeError>0 && g.mensajeError<91) {
 		 	GetComponent<Collider>().enabled=true;
 			velocidad=0;
 			GetComponent<Rigidbody>().drag=10;
