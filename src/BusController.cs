@@ -259,13 +259,13 @@ public class BusController : MonoBehaviour
         
         //Cambio de destino en ejercicio 4 y 5
         
-if (g.ejercicio4==1 && trigname=="puntoMedio12") //EJERCICIO 4 
+if (g.ejercicio5==1 && trigname=="puntoMedio12") //EJERCICIO 4 
   {
   Destroy(GameObject.Find("puntoMedio12"));
   destino.transform.position=GameObject.Find("puntoFinal12").transform.position;
   }
 
-if (g.ejercicio4>1) //EJERCICIO 5 
+if (g.ejercicio5>1) //EJERCICIO 5 
   {
 	  if (trigname=="puntoMedio13A") 
 		  {

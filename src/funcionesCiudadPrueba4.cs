@@ -417,6 +417,7 @@ public class funcionesCiudadPrueba4 : MonoBehaviour
 				break;
 			case 0:
 				Destroy(GameObject.Find("vidas1"));
+				g.mensajeError = 91;
 				StartReseteo();
 				break;
 		}

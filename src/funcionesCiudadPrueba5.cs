@@ -489,6 +489,7 @@ public class funcionesCiudadPrueba5 : MonoBehaviour {
 			break;
 		case 0:
 			Destroy (GameObject.Find ("vidas1"));
+			g.mensajeError = 91;
 			StartReseteo ();
 			break;
 		}
