@@ -1,8 +1,9 @@
-// Shared by the tests of the test scenes (J8-J17): builds the named objects a scene's scripts look
-// up or are wired to, as the scene would hold them, and plays the pupil's part.
+// Shared by the tests: builds the named objects a scene's scripts look up or are wired to, as the
+// scene would hold them, and plays the pupil's part.
 using System;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
 static class Escena
@@ -110,6 +111,14 @@ static class Escena
             }
             field.SetValue(script, value);
         }
+    }
+
+    /// <summary>Presses, lets the frame end, and tells the scene loaded.</summary>
+    public static string Cargada(Action pulsar)
+    {
+        pulsar();
+        Host.Frame();
+        return SceneManager.GetActiveScene().name;
     }
 
     /// <summary>Presses the right answer button, or the one after it.</summary>

@@ -35,14 +35,6 @@ public class MenuTests
 
     static T B<T>(string name) where T : Component, new() { return O(name).AddComponent<T>(); }
 
-    /// <summary>Presses, lets the frame end, and tells the scene loaded.</summary>
-    static string Loaded(Action press)
-    {
-        press();
-        Host.Frame();
-        return SceneManager.GetActiveScene().name;
-    }
-
     /// <summary>Presses and tells what OpenURL was given (the stand-in prints it).</summary>
     static string Opened(Action press)
     {
@@ -75,7 +67,7 @@ public class MenuTests
             (b.panelintroduccion, b.panelhistoria, b.panelmenu) = (intro, historia, menu);
             return b;
         }
-        Assert.Equal("", Loaded(Boton("bopc3").pulsaBoton));
+        Assert.Equal("", Escena.Cargada(Boton("bopc3").pulsaBoton));
         Assert.True(menu.activeSelf);
         Boton("bopc1").pulsaBoton();
         Assert.Equal((false, true, 1), (menu.activeSelf, intro.activeSelf, g.pantalla));
@@ -85,7 +77,7 @@ public class MenuTests
         Assert.Equal((false, true, 1), (menu.activeSelf, historia.activeSelf, g.pantalla));
         Assert.Equal(Application.dataPath + "/Datuak/EdukiDidaktikoak.pdf", Opened(Boton("bopc4").pulsaBoton));
         foreach ((string boton, string escena) in new[] { ("bopc2", "12pruebas"), ("bopc5", "18guia"), ("bopc6", "16propuestas"), ("bquit1", "99Creditos"), ("bquitA", "11menuIni") })
-            Assert.Equal(escena, Loaded(Boton(boton).pulsaBoton));
+            Assert.Equal(escena, Escena.Cargada(Boton(boton).pulsaBoton));
     }
 
     static GameObject[] Nenes()
@@ -216,11 +208,11 @@ public class MenuTests
 
         Assert.Equal(Application.dataPath + "/pdfs/Ikaslearen_gida.pdf", Opened(B<cursoresPanelMenu>("bopcion3").pulsaBoton));
         Assert.Equal(Application.dataPath + "/pdfs/Gelan_Lantzeko_Jolasak.pdf", Opened(B<cursoresPanelMenu>("bopcion4").pulsaBoton));
-        Assert.Equal("Menu", Loaded(B<cursoresPanelMenu>("bopcion2").pulsaBoton));
-        Assert.Equal("zcreditos", Loaded(B<cursoresPanelMenu>("bquit2").pulsaBoton));
-        Assert.Equal("menuIni", Loaded(B<cursoresPanelSeleccion>("quit").pulsaBoton));
-        Assert.Equal("12pruebas", Loaded(B<botonSalir>("bsalir").pulsaBoton));
-        Assert.Equal("11menuIni", Loaded(B<botonVolverMenu>("bvolver").pulsaBoton));
+        Assert.Equal("Menu", Escena.Cargada(B<cursoresPanelMenu>("bopcion2").pulsaBoton));
+        Assert.Equal("zcreditos", Escena.Cargada(B<cursoresPanelMenu>("bquit2").pulsaBoton));
+        Assert.Equal("menuIni", Escena.Cargada(B<cursoresPanelSeleccion>("quit").pulsaBoton));
+        Assert.Equal("12pruebas", Escena.Cargada(B<botonSalir>("bsalir").pulsaBoton));
+        Assert.Equal("11menuIni", Escena.Cargada(B<botonVolverMenu>("bvolver").pulsaBoton));
     }
 
     /// <summary>The tests menu: its named objects, wired as the scene's inspector wires them (each

@@ -4,7 +4,6 @@
 using System;
 using System.Linq;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
@@ -115,13 +114,6 @@ public class Prueba123Tests
 
     static float Brillo(string estrella) { return GameObject.Find(estrella).GetComponent<Image>().color.a; }
 
-    static string Cargada(Action pulsar)
-    {
-        pulsar();
-        Host.Frame();
-        return SceneManager.GetActiveScene().name;
-    }
-
     [Fact]
     public void J8_PedestrianWalksIntoTheRoadLosesALifeThenReachesTheHospital()
     {
@@ -164,7 +156,7 @@ public class Prueba123Tests
         Input.SetAxis("Vertical", 0);
         Assert.Equal(Zorionak + "\n\nMaila berria erabilgarri.", f.mensajeini.text);
         Assert.Equal((1, false, "reposo"), (PlayerPrefs.GetInt("Aneejercicio1"), g.jugando, jugador.GetComponent<Animator>().playing));
-        Assert.Equal("12pruebas", Cargada(() => f.empiezaJuego()));
+        Assert.Equal("12pruebas", Escena.Cargada(() => f.empiezaJuego()));
     }
 
     [Fact]
@@ -215,7 +207,7 @@ public class Prueba123Tests
         f.invierteVoz();
         Assert.Equal("aotsa: ez", f.tvoz.text);
         Assert.Null(voz.speaking);
-        Assert.Equal("12pruebas", Cargada(() => f.empiezaJuego()));
+        Assert.Equal("12pruebas", Escena.Cargada(() => f.empiezaJuego()));
     }
 
     [Fact]
@@ -241,7 +233,7 @@ public class Prueba123Tests
         Rueda(6);
         Assert.Equal(Zorionak, f.mensajeini.text);
         Assert.Equal(3, PlayerPrefs.GetInt("Aneejercicio3"));
-        Assert.Equal("12pruebas", Cargada(() => f.empiezaJuego()));
+        Assert.Equal("12pruebas", Escena.Cargada(() => f.empiezaJuego()));
     }
 
     [Fact]
@@ -260,7 +252,7 @@ public class Prueba123Tests
         Host.Frame();
         Assert.Equal(g.correcta == 3 ? "Erantzun zuzena" : "Erantzun okerra", f.canvasrespuestas.text);
         Assert.Equal((0, false), (g.respondidoA, (bool)f.botonC.activeSelf));
-        Assert.Equal("12pruebas", Cargada(new GameObject("bvolver").AddComponent<cursoresPreguntas>().volverAMenu));
+        Assert.Equal("12pruebas", Escena.Cargada(new GameObject("bvolver").AddComponent<cursoresPreguntas>().volverAMenu));
     }
 
     [Fact]
@@ -410,7 +402,7 @@ public class Prueba123Tests
         Assert.True(GameObject.Find("vidas1") == null);
         Assert.Equal("\n\nEz daukazu bizitza gehiagorik; \n\nkomeni zaizu gida didaktikoa berrikustea.", f.mensajeini.text);
         Assert.Same(f.atropello, f.GetComponent<AudioSource>().lastOneShot);
-        Assert.Equal("12pruebas", Cargada(() => f.empiezaJuego()));
+        Assert.Equal("12pruebas", Escena.Cargada(() => f.empiezaJuego()));
     }
 
     [Fact]
@@ -430,7 +422,7 @@ public class Prueba123Tests
             Assert.Equal(-1, PlayerPrefs.GetInt("AnecalidadRender"));
             f.cambioCalidad();
             Assert.Equal((1, 1, 350f, "Irudiaren kalitatea: altua"), (g.calidadRender, QualitySettings.GetQualityLevel(), (float)f.camaraprincipal.farClipPlane, (string)f.tcalidad.text));
-            Assert.Equal("12pruebas", Cargada(() => f.volverAMenu()));
+            Assert.Equal("12pruebas", Escena.Cargada(() => f.volverAMenu()));
         }
     }
 }

@@ -5,7 +5,6 @@ using System;
 using System.Globalization;
 using System.Linq;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
@@ -136,9 +135,7 @@ public class Prueba457Tests
         Host.Run(3);
         Assert.True(Vector3.Distance(camara.position, vehiculo.transform.position + new Vector3(0, 2, -5)) < 0.01f);
         Assert.True(Vector3.Distance(camara.forward, (vehiculo.transform.position - camara.position).normalized) < 0.01f);
-        f.empiezaJuego();
-        Host.Frame();
-        Assert.Equal("12pruebas", SceneManager.GetActiveScene().name);
+        Assert.Equal("12pruebas", Escena.Cargada(() => f.empiezaJuego()));
         Host.Reset();
         Assert.Equal(1, PlayerPrefs.GetInt("Aneejercicio4"));
     }
@@ -276,9 +273,7 @@ public class Prueba457Tests
         Hasta(() => !Hay("vidas1"));
         Assert.Equal(("\n\nEz daukazu bizitza gehiagorik; \n\nkomeni zaizu gida didaktikoa berrikustea.", 0, false), (Texto(f.mensajeini), Vidas(), g.jugando));
         Assert.InRange(vehiculo.transform.position.x, 5.5f, 7);
-        f.empiezaJuego();
-        Host.Frame();
-        Assert.Equal("12pruebas", SceneManager.GetActiveScene().name);
+        Assert.Equal("12pruebas", Escena.Cargada(() => f.empiezaJuego()));
     }
 
     /// <summary>Test 7: its markers and five lives, #Destino, the car with its two scripts, the scene
@@ -337,9 +332,7 @@ public class Prueba457Tests
         Assert.True(g.jugando);
         Hasta(() => !g.jugando);
         Assert.StartsWith("Zorionak! Gainditu duzu proba!\n\nAlkohola, drogak eta gidatzea ez datoz bat.", Texto(f.mensajeini));
-        f.empiezaJuego();
-        Host.Frame();
-        Assert.Equal("12pruebas", SceneManager.GetActiveScene().name);
+        Assert.Equal("12pruebas", Escena.Cargada(() => f.empiezaJuego()));
     }
 
     const string Osatu = "Ez duzu proba osatu.\n\nAlkohola, drogak eta gidatzea ez datoz bat.";

@@ -3,7 +3,6 @@
 using System;
 using System.Linq;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
@@ -68,9 +67,7 @@ public class Prueba6Tests
         Assert.Equal(1, PlayerPrefs.GetInt("Aneejercicio6"));
         Assert.Equal("\n\nZorionak! Gainditu duzu proba!\n\nMaila berria erabilgarri.", f.mensajeini.text);
         Assert.Equal((false, 1f, 1f), (g.jugando, rb.drag, rb.angularDrag));
-        f.empiezaJuego();
-        Host.Frame();
-        Assert.Equal("12pruebas", SceneManager.GetActiveScene().name);
+        Assert.Equal("12pruebas", Escena.Cargada(() => f.empiezaJuego()));
     }
 
     /// <summary>What the rotor and the trail turn in one frame, in degrees.</summary>
@@ -192,9 +189,7 @@ public class Prueba6Tests
         for (int i = 0; i < 2; i++) { f.empiezaJuego(); Host.Run(310); }
         Assert.EndsWith("bizitza bat galdu duzu.\n\nEz daukazu bizitza gehiagorik", f.mensajeini.text);
         Assert.True(GameObject.Find("vidas1") == null);
-        f.empiezaJuego();
-        Host.Frame();
-        Assert.Equal("12pruebas", SceneManager.GetActiveScene().name);
+        Assert.Equal("12pruebas", Escena.Cargada(() => f.empiezaJuego()));
     }
 
     [Fact]
