@@ -20,7 +20,7 @@ public class calidad: MonoBehaviour
 			GameObject.Find("tcalidad").GetComponent<Text>().text="Irudiaren kalitatea = baxua";
 		}
 		// The stored value is the ±1 flag, not the Unity quality index.
-		PlayerPrefs.SetInt("PlayerQuality",g.calidadRender);
+		PlayerPrefs.SetInt(g.nombreJugador+"calidadRender",g.calidadRender);
 		PlayerPrefs.Save();	
 	 }
 }

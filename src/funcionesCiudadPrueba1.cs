@@ -102,7 +102,7 @@ public class funcionesCiudadPrueba1 : MonoBehaviour
 		case 1:
 			peaton.transform.position =GameObject.Find("puntoInicio12").transform.position;
 			peaton.transform.rotation =GameObject.Find("puntoInicio12").transform.rotation;
-			destino.transform.position =GameObject.Find("puntoMedio12").transform.position;
+			if(GameObject.Find("puntoMedio12"))destino.transform.position =GameObject.Find("puntoMedio12").transform.position;
 			Destroy(GameObject.Find("puntoInicio11"));
 			Destroy(GameObject.Find("puntoFinal11"));
 			Destroy(GameObject.Find("puntoInicio13"));
@@ -113,7 +113,7 @@ public class funcionesCiudadPrueba1 : MonoBehaviour
 		default:
 			peaton.transform.position =GameObject.Find("puntoInicio13").transform.position;
 			peaton.transform.rotation =GameObject.Find("puntoInicio13").transform.rotation;
-			destino.transform.position =GameObject.Find("puntoMedio13A").transform.position;
+			if(GameObject.Find("puntoMedio13A"))destino.transform.position =GameObject.Find("puntoMedio13A").transform.position;
 			Destroy(GameObject.Find("puntoInicio11"));
 			Destroy(GameObject.Find("puntoFinal11"));
 			Destroy(GameObject.Find("puntoInicio12"));
@@ -400,6 +400,11 @@ public class funcionesCiudadPrueba1 : MonoBehaviour
 	public void hablar(string texto){
 		#if UNITY_WEBGL
 		hablarTodo (texto);
+		#else
+		if(g.reproducirvoz){
+			WindowsVoice.theVoice.VozDetiene();
+			WindowsVoice.theVoice.VozReproduce(texto);
+		}
 		#endif
 	}
 
@@ -411,6 +416,8 @@ public class funcionesCiudadPrueba1 : MonoBehaviour
 	public void callar(){
 		#if UNITY_WEBGL
 		callarTodo ();
+		#else
+		WindowsVoice.theVoice.VozDetiene();
 		#endif
 	}
 
@@ -423,6 +430,13 @@ public class funcionesCiudadPrueba1 : MonoBehaviour
 	public void invierteVoz(){
 		#if UNITY_WEBGL
 		invierteVozJS ();
+		#else
+		g.reproducirvoz=!g.reproducirvoz;
+		if(!g.reproducirvoz){
+			WindowsVoice.theVoice.VozDetiene();
+			tvoz.text="aotsa: ez";
+		}
+		else tvoz.text="aotsa: bai";
 		#endif
 	}
 

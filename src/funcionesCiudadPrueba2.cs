@@ -151,7 +151,7 @@ public class funcionesCiudadPrueba2 : MonoBehaviour
             case 1:
                 bicicleta.transform.position = GameObject.Find("puntoInicio12").transform.position;
                 bicicleta.transform.rotation = GameObject.Find("puntoInicio12").transform.rotation;
-                destino.transform.position = GameObject.Find("puntoMedio12").transform.position;
+                if (GameObject.Find("puntoMedio12") != null) destino.transform.position = GameObject.Find("puntoMedio12").transform.position;
                 Destroy(GameObject.Find("puntoInicio11"));
                 Destroy(GameObject.Find("puntoFinal11"));
                 Destroy(GameObject.Find("puntoInicio13"));
@@ -163,7 +163,7 @@ public class funcionesCiudadPrueba2 : MonoBehaviour
             default:
                 bicicleta.transform.position = GameObject.Find("puntoInicio13").transform.position;
                 bicicleta.transform.rotation = GameObject.Find("puntoInicio13").transform.rotation;
-                destino.transform.position = GameObject.Find("puntoMedio13A").transform.position;
+                if (GameObject.Find("puntoMedio13A") != null) destino.transform.position = GameObject.Find("puntoMedio13A").transform.position;
                 Destroy(GameObject.Find("puntoInicio11"));
                 Destroy(GameObject.Find("puntoFinal11"));
                 Destroy(GameObject.Find("puntoInicio12"));

@@ -116,8 +116,8 @@ public class funcionesCiudadPrueba3 : MonoBehaviour
 	// Habrá guías disponibles de acuerdo al progreso anterior realizado en el juego
 	public void definePosiciones ()
 	{
-		// Only the current route's points are kept, so a later call from StartReseteo can still
-		// find them with GameObject.Find. Values above 1 all use the third route.
+		// Only the current route's points are kept; after a lost life, a waypoint already passed is
+		// gone and the destination stays where the controller moved it. Values above 1 all use the third route.
 		switch (g.ejercicio3) {
 		case 0:
 			//UBICA EL OBJETIVO DEL EJERCICIO
@@ -137,7 +137,7 @@ public class funcionesCiudadPrueba3 : MonoBehaviour
 			//UBICA EL OBJETIVO DEL EJERCICIO
 			patinete.transform.position = GameObject.Find ("puntoInicio12").transform.position;
 			patinete.transform.rotation = GameObject.Find ("puntoInicio12").transform.rotation;
-			destino.transform.position = GameObject.Find ("puntoMedio12").transform.position;
+			if (GameObject.Find ("puntoMedio12") != null) destino.transform.position = GameObject.Find ("puntoMedio12").transform.position;
 			//DESTRUYE LAS POSICIONES DEL RESTO DE EJERCICIOS
 			Destroy (GameObject.Find ("puntoInicio11"));
 			Destroy (GameObject.Find ("puntoFinal11"));
@@ -150,7 +150,7 @@ public class funcionesCiudadPrueba3 : MonoBehaviour
 			//UBICA EL OBJETIVO DEL EJERCICIO
 			patinete.transform.position = GameObject.Find ("puntoInicio13").transform.position;
 			patinete.transform.rotation = GameObject.Find ("puntoInicio13").transform.rotation;
-			destino.transform.position = GameObject.Find ("puntoMedio13A").transform.position;
+			if (GameObject.Find ("puntoMedio13A") != null) destino.transform.position = GameObject.Find ("puntoMedio13A").transform.position;
 			//DESTRUYE LAS POSICIONES DEL RESTO DE EJERCICIOS
 			Destroy (GameObject.Find ("puntoInicio11"));
 			Destroy (GameObject.Find ("puntoFinal11"));
@@ -588,16 +588,28 @@ public class funcionesCiudadPrueba3 : MonoBehaviour
 	// LLAMADA A LA FUNCION DEL ASISTENTE VIRTUAL QUE TRANSFORMA UN TEXTO A VOZ
 	public void hablar (string texto)
 	{
+		if (g.reproducirvoz) {
+			WindowsVoice.theVoice.VozDetiene ();
+			WindowsVoice.theVoice.VozReproduce (texto);
+		}
 	}
 
 	// LLAMADA A LA FUNCION DEL ASISTENTE VIRTUAL QUE DETINE EL TEXTO A VOZ
 	public void callar ()
 	{
+		WindowsVoice.theVoice.VozDetiene ();
 	}
 
 	// INVIERTE EL ESTADO DE ACTIVACION DE LA VOZ
 	// Interfaz: Invocado al hacer clic en el boton 'voz'
 	public void invierteVoz ()
 	{
+		g.reproducirvoz = !g.reproducirvoz;
+		if (!g.reproducirvoz) {
+			WindowsVoice.theVoice.VozDetiene ();
+			tvoz.text = "aotsa: ez";
+		} else {
+			tvoz.text = "aotsa: bai";
+		}
 	}
 }

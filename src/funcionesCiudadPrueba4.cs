@@ -111,7 +111,7 @@ public class funcionesCiudadPrueba4 : MonoBehaviour
 			case 1:
 				auto.transform.position = GameObject.Find("puntoInicio12").transform.position;
 				auto.transform.rotation = GameObject.Find("puntoInicio12").transform.rotation;
-				destino.transform.position = GameObject.Find("puntoMedio12").transform.position;
+				if (GameObject.Find("puntoMedio12") != null) destino.transform.position = GameObject.Find("puntoMedio12").transform.position;
 				Destroy(GameObject.Find("puntoInicio11"));
 				Destroy(GameObject.Find("puntoFinal11"));
 				Destroy(GameObject.Find("puntoInicio13"));
@@ -122,7 +122,7 @@ public class funcionesCiudadPrueba4 : MonoBehaviour
 			default:
 				auto.transform.position = GameObject.Find("puntoInicio13").transform.position;
 				auto.transform.rotation = GameObject.Find("puntoInicio13").transform.rotation;
-				destino.transform.position = GameObject.Find("puntoMedio13A").transform.position;
+				if (GameObject.Find("puntoMedio13A") != null) destino.transform.position = GameObject.Find("puntoMedio13A").transform.position;
 				Destroy(GameObject.Find("puntoInicio11"));
 				Destroy(GameObject.Find("puntoFinal11"));
 				Destroy(GameObject.Find("puntoInicio12"));
@@ -475,12 +475,24 @@ public class funcionesCiudadPrueba4 : MonoBehaviour
 	}
 
 	public void hablar(string texto){
+		if(g.reproducirvoz){
+			WindowsVoice.theVoice.VozDetiene();
+			WindowsVoice.theVoice.VozReproduce(texto);
+		}
 	}
 
 	public void callar(){
+		WindowsVoice.theVoice.VozDetiene();
 	} 
 
 	public  void invierteVoz(){
+		g.reproducirvoz = !g.reproducirvoz;
+		if(!g.reproducirvoz){
+			WindowsVoice.theVoice.VozDetiene();
+			tvoz.text = "aotsa: ez";
+		}else{
+			tvoz.text = "aotsa: bai";
+		}
 	}
 
 

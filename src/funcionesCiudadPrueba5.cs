@@ -146,7 +146,7 @@ public class funcionesCiudadPrueba5 : MonoBehaviour {
 			// misión 2
 			auto.transform.position = GameObject.Find("puntoInicio12").transform.position;
 			auto.transform.rotation = GameObject.Find("puntoInicio12").transform.rotation;
-			destino.transform.position = GameObject.Find("puntoMedio12").transform.position;
+			if (GameObject.Find("puntoMedio12") != null) destino.transform.position = GameObject.Find("puntoMedio12").transform.position;
 
 			// destruimos los puntos intermedios que no pertenecen a esta misión
 			Destroy(GameObject.Find("puntoInicio11"));
@@ -160,7 +160,7 @@ public class funcionesCiudadPrueba5 : MonoBehaviour {
 			// misión 3
 			auto.transform.position = GameObject.Find("puntoInicio13").transform.position;
 			auto.transform.rotation = GameObject.Find("puntoInicio13").transform.rotation;
-			destino.transform.position = GameObject.Find("puntoMedio13A").transform.position;
+			if (GameObject.Find("puntoMedio13A") != null) destino.transform.position = GameObject.Find("puntoMedio13A").transform.position;
 
 			// destruimos los puntos intermedios que no pertenecen a esta misión
 			Destroy(GameObject.Find("puntoInicio11"));
@@ -548,17 +548,26 @@ public class funcionesCiudadPrueba5 : MonoBehaviour {
 
 	// actualiza el texto a hablar
 	public void hablar(string texto){
-
+		if (g.reproducirvoz) {
+			WindowsVoice.theVoice.VozDetiene ();
+			WindowsVoice.theVoice.VozReproduce (texto);
+		}
 	}
 
 	// pausa el audio
 	public void callar(){
-
+		WindowsVoice.theVoice.VozDetiene ();
 	}
 
-	// intercambia las voces femenina y masculina
+	// activa o desactiva la voz
 	public void invierteVoz () {
-
+		g.reproducirvoz = !g.reproducirvoz;
+		if (!g.reproducirvoz) {
+			WindowsVoice.theVoice.VozDetiene ();
+			tvoz.text = "aotsa: ez";
+		} else {
+			tvoz.text = "aotsa: bai";
+		}
 	}
 
 } // fin de la clase

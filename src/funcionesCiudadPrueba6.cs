@@ -122,8 +122,9 @@ void Start()
 		auto.transform.position=GameObject.Find ("puntoInicio1").transform.position;
 		auto.transform.rotation=GameObject.Find ("puntoInicio1").transform.rotation;
 		// Destination follows progress: 0 and 1 pick their own end point, 2 and above reuse
-		// puntoFinal3, so repeat wins keep the last mission.
-		switch (g.ejercicio6){
+		// puntoFinal3, so repeat wins keep the last mission. Once #Destino1 is reached it is hidden,
+		// and after a lost life the helicopter goes on to #Destino2.
+		if (GameObject.Find ("#Destino1") != null) switch (g.ejercicio6){
 		case 0:
 			GameObject.Find ("#Destino1").transform.position=GameObject.Find ("puntoFinal1").transform.position;
 			break;
@@ -631,15 +632,26 @@ void Start()
 
 
 		public void hablar(string texto){
+			if (g.reproducirvoz) {
+				WindowsVoice.theVoice.VozDetiene ();
+				WindowsVoice.theVoice.VozReproduce (texto);
+			}
 		}//hablar
 
 
 
 	public void callar(){
-
+		WindowsVoice.theVoice.VozDetiene ();
 	}//callar
 
 	public void invierteVoz(){
+		g.reproducirvoz = !g.reproducirvoz;
+		if (!g.reproducirvoz) {
+			WindowsVoice.theVoice.VozDetiene ();
+			tvoz.text = "aotsa: ez";
+		} else {
+			tvoz.text = "aotsa: bai";
+		}
 	}
 
 

@@ -79,6 +79,7 @@ void Start()
 		// Lives are set again here so a restart of the scene always begins with five.
 		g.vidasnivel7=5;
 		g.jugando = false;
+		g.mensajeError = 0;
 		inc=0;
 		crono=180;
 		cronofloat=0;
@@ -488,8 +489,7 @@ void Start()
 		}
 		g.calidadRender*=-1;
 
-		// Unlike level 6, this key has no player-name prefix.
-		PlayerPrefs.SetInt ("calidadRender", g.calidadRender); 
+		PlayerPrefs.SetInt (g.nombreJugador+"calidadRender", g.calidadRender); 
 		PlayerPrefs.Save ();
 
 		if (g.calidadRender==1) {
@@ -523,6 +523,10 @@ void Start()
 
 
 		public void hablar(string texto){
+		if (g.reproducirvoz) {
+			WindowsVoice.theVoice.VozDetiene ();
+			WindowsVoice.theVoice.VozReproduce (texto);
+		}
 	}//hablar
 
 
@@ -530,10 +534,17 @@ void Start()
 
 
 		public void callar(){
-
+		WindowsVoice.theVoice.VozDetiene ();
 	}//callar
 
 	public void invierteVoz(){
+		g.reproducirvoz = !g.reproducirvoz;
+		if (!g.reproducirvoz) {
+			WindowsVoice.theVoice.VozDetiene ();
+			tvoz.text = "aotsa: ez";
+		} else {
+			tvoz.text = "aotsa: bai";
+		}
 	}//invierte
 
 

@@ -21,7 +21,7 @@ public class menuOpcion1 : MonoBehaviour
     private Vector2 hotSpot = Vector2.zero;
 
     private string nombrePulsado;
-    private string rnombrePulsado; //ref para boton pulsado
+    private static string rnombrePulsado; //ref para boton pulsado, una para todas las opciones
     private GameObject mibocadillo;
 
 

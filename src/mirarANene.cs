@@ -2,7 +2,7 @@ using System.Runtime.CompilerServices;
 using UnityEngine;
 
 /// <summary>
-/// Update looks up YO every frame but does nothing with it.
+/// Turns on the Y axis only, toward YO, as miraraYO does toward YOESPERA.
 /// </summary>
 public class mirarANene : MonoBehaviour
 {
@@ -10,6 +10,11 @@ public class mirarANene : MonoBehaviour
     {
         if (GameObject.Find("YO") != null)
         {
+            base.transform.LookAt(GameObject.Find("YO").transform.position);
+            Vector3 eulerAngles = base.transform.eulerAngles;
+            eulerAngles.x = 0f;
+            eulerAngles.z = 0f;
+            base.transform.eulerAngles = eulerAngles;
         }
     }
 }

@@ -87,7 +87,7 @@ public class CamarasTests
         Cerca(new Vector3(-0.1f, 2, 0), smooth.transform.position);
         Mira(cartel.transform, sigue[0].transform.position);
         Mira(espera.transform, p);
-        Assert.Equal(Quaternion.identity, nene2.transform.rotation);
+        Mira(nene2.transform, Vector3.zero); // YO
         Cerca(new Vector3(1, 1.5f, 0), choque.position);
 
         GameObject pared = Escena.Caja("pared", new Vector3(3.5f, 1.5f, 0), new Vector3(1, 4, 4));

@@ -17,7 +17,8 @@ static class Escena
     };
 
     /// <summary>A new start for the pupil Ane, at the level saved under her name and
-    /// <paramref name="ejercicio"/>, with the quiz loaded from Datuak/ by g as the first screen does.</summary>
+    /// <paramref name="ejercicio"/>, with the quiz loaded from Datuak/ by g as the first screen does,
+    /// and the voice each test scene carries.</summary>
     public static void Nueva(string ejercicio = null, int nivel = 0)
     {
         PlayerPrefs.DeleteAll();
@@ -26,6 +27,7 @@ static class Escena
         Host.Reset();
         new GameObject("g").AddComponent<g>().cargaPreguntas();
         Host.Reset();
+        new GameObject("voz").AddComponent<WindowsVoice>();
         UnityEngine.Random.InitState(1);
         g.nombreJugador = "Ane";
         g.calidadRender = 1;

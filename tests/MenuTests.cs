@@ -120,7 +120,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J5_QualityButtonLowersTheQualityAndSavesIt()
+    public void J5_QualityButtonLowersTheQualityAndSavesItUnderThePupilForTheNextLogIn()
     {
         g.calidadRender = 1;
         QualitySettings.SetQualityLevel(1, true);
@@ -128,7 +128,7 @@ public class MenuTests
         B<calidad>("bcalidad").cambioCalidad();
         Assert.Equal((-1, 0, "Irudiaren kalitatea = baxua"), (g.calidadRender, QualitySettings.GetQualityLevel(), tcalidad.text));
         Host.Reset();
-        Assert.Equal(-1, PlayerPrefs.GetInt("PlayerQuality"));
+        Assert.Equal(-1, PlayerPrefs.GetInt("AnecalidadRender"));
     }
 
     [Fact]
@@ -140,7 +140,7 @@ public class MenuTests
         calidad boton = B<calidad>("bcalidad");
         boton.cambioCalidad();
         Assert.Equal((1, 1, "Irudiaren kalitatea = altua"), (g.calidadRender, QualitySettings.GetQualityLevel(), tcalidad.text));
-        Assert.Equal(1, PlayerPrefs.GetInt("PlayerQuality"));
+        Assert.Equal(1, PlayerPrefs.GetInt("AnecalidadRender"));
         boton.cambioCalidad();
         Assert.Equal((-1, 0), (g.calidadRender, QualitySettings.GetQualityLevel()));
     }
@@ -153,6 +153,19 @@ public class MenuTests
     }
 
     static bool Bocadillo(Component opcion) { return opcion.transform.Find("Bocadillo").gameObject.activeSelf; }
+
+    [Fact]
+    public void OneBubbleAtATimeWhicheverOptionsAreClicked()
+    {
+        O("bmasInfo");
+        menuOpcion1 bopcion8 = Opcion("bopcion8"), bopcion3 = Opcion("bopcion3"), bopcion5 = Opcion("bopcion5");
+        Host.Frame();
+        bopcion3.OnMouseClick();
+        bopcion5.OnMouseClick();
+        Assert.Equal((false, true), (Bocadillo(bopcion3), Bocadillo(bopcion5)));
+        bopcion3.OnMouseClick();
+        Assert.Equal((true, false, false), (Bocadillo(bopcion3), Bocadillo(bopcion5), Bocadillo(bopcion8)));
+    }
 
     [Fact]
     public void J6_OtherMenuScreensDoWhatTheirCodeSays()

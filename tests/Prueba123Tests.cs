@@ -9,9 +9,9 @@ using Xunit;
 
 public class Prueba123Tests
 {
-    dynamic f;              // funcionesCiudadPrueba1, 2 or 3: the same members
-    MonoBehaviour jugador;  // peatonController, ciclistaController or patineteController
-    GameObject destino;     // what the arrow over the rider points at
+    internal dynamic f;             // funcionesCiudadPrueba1, 2 or 3: the same members
+    internal MonoBehaviour jugador; // peatonController, ciclistaController or patineteController
+    internal GameObject destino;    // what the arrow over the rider points at
     int cajas;
 
     Rigidbody Rb => jugador.GetComponent<Rigidbody>();
@@ -23,9 +23,9 @@ public class Prueba123Tests
     /// <summary>Test n's scene at the saved level: the markers (starts at the origin, waypoint
     /// triggers at z 10 and 20, ends at z 30 where the #Destino trigger is), the ground boxes named
     /// in <paramref name="suelos"/> along z, ten long each, and the rider (bicycle and scooter with a
-    /// frame box as a child, the bicycle scene with its voice). With <paramref name="escena"/> the
+    /// frame box as a child). With <paramref name="escena"/> the
     /// scene's controller too and a first frame; without it only the rider plays, as after the start button.</summary>
-    void Prueba(int n, int nivel, bool escena, params string[] suelos)
+    internal void Prueba(int n, int nivel, bool escena, params string[] suelos)
     {
         Escena.Nueva("ejercicio" + n, nivel);
         Escena.Marcas(Escena.Ciudad);
@@ -47,7 +47,6 @@ public class Prueba123Tests
         if (n == 1) jugador = Escena.Jugador<peatonController>("peaton", s => { s.destino = destino; s.fuerzaEmpuje = 5; });
         else
         {
-            if (n == 2) new GameObject("voz").AddComponent<WindowsVoice>();
             jugador = n == 2 ? Escena.Jugador<ciclistaController>("bicicleta", s => { s.destino = destino; s.radar = s.transform; })
                 : Escena.Jugador<patineteController>("patinete", s => { s.destino = destino; s.radar = s.transform; });
             GameObject cuadro = Escena.Caja("cuadro", Vector3.zero, Vector3.one / 2);

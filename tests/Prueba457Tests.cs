@@ -10,10 +10,10 @@ using Xunit;
 
 public class Prueba457Tests
 {
-    GameObject vehiculo, destino;
+    internal GameObject vehiculo, destino;
     Rigidbody rb;
     /// <summary>The scene's script (funcionesCiudadPrueba4, 5 or 7): the same field names in each.</summary>
-    dynamic f;
+    internal dynamic f;
 
     public Prueba457Tests()
     {
@@ -22,7 +22,7 @@ public class Prueba457Tests
     }
 
     /// <summary>Plays frames until it holds (at most 400 s of game time).</summary>
-    static void Hasta(Func<bool> hecho) { for (int i = 0; i < 20000 && !hecho(); i++) Host.Frame(); }
+    internal static void Hasta(Func<bool> hecho) { for (int i = 0; i < 20000 && !hecho(); i++) Host.Frame(); }
 
     /// <summary>Plays frames with the wheels holding the vehicle at that speed along z until it holds.</summary>
     void Rueda(float vz, Func<bool> hecho) { Hasta(() => { rb.velocity = new Vector3(0, 0, vz); return hecho(); }); }
@@ -52,7 +52,7 @@ public class Prueba457Tests
 
     /// <summary>Test 4 (the car also with its wheels) or test 5 at a level, the scene script wired to
     /// the vehicle and #Destino, what <paramref name="mas"/> adds, then the first frame.</summary>
-    MonoBehaviour Ciudad(bool bus, int nivel = 0, Action mas = null)
+    internal MonoBehaviour Ciudad(bool bus, int nivel = 0, Action mas = null)
     {
         MonoBehaviour v = Vehiculo(bus, bus ? "ejercicio5" : "ejercicio4", nivel);
         if (bus) f = Escena.Guion<funcionesCiudadPrueba5>("controlador", s => { s.auto = vehiculo; s.destino = destino; });
@@ -67,7 +67,7 @@ public class Prueba457Tests
     }
 
     /// <summary>A waypoint marker as a trigger larger than #Destino, so it is entered first.</summary>
-    static void Paso(string punto)
+    internal static void Paso(string punto)
     {
         BoxCollider caja = GameObject.Find(punto).AddComponent<BoxCollider>();
         caja.size = new Vector3(4, 4, 4);
@@ -278,7 +278,7 @@ public class Prueba457Tests
 
     /// <summary>Test 7: its markers and five lives, #Destino, the car with its two scripts, the scene
     /// script with a clear blur image, what <paramref name="mas"/> adds, then the first frame.</summary>
-    DrogasController Drogas(Action mas = null)
+    internal DrogasController Drogas(Action mas = null)
     {
         Escena.Nueva();
         Escena.Marcas("puntoInicio1", "baseMensajesIni", "vidas1", "vidas2", "vidas3", "vidas4", "vidas5");
@@ -306,6 +306,8 @@ public class Prueba457Tests
         Assert.Equal((400f, false, new Vector3(0, 0, 100)), (g.caballosAuto, destino.activeSelf, vehiculo.transform.position));
         Assert.StartsWith("Trafiko-istripuen % 30 eta % 50 artean alkoholarekin", Texto(f.mensajeini));
         Assert.Equal(("180", "0,00 mg/l", false), (Texto(f.textpuntos), Texto(f.textalcohol), (bool)f.alcoholno.activeSelf));
+        f.cambioCalidad();
+        Assert.Equal(("Irudiaren kalitatea: baxua", -1), (Texto(f.tcalidad), PlayerPrefs.GetInt("AnecalidadRender")));
 
         f.empiezaJuego();
         Input.SetAxis("Vertical", 1);
@@ -333,6 +335,18 @@ public class Prueba457Tests
         Hasta(() => !g.jugando);
         Assert.StartsWith("Zorionak! Gainditu duzu proba!\n\nAlkohola, drogak eta gidatzea ez datoz bat.", Texto(f.mensajeini));
         Assert.Equal("12pruebas", Escena.Cargada(() => f.empiezaJuego()));
+    }
+
+    [Fact]
+    public void DrugRunPlayedAgainAfterAWinOrATimeOutStartsAfresh()
+    {
+        foreach (int dejado in new[] { 80, 92 })
+        {
+            Drogas(() => g.mensajeError = dejado); // as the last run's end left it
+            f.empiezaJuego();
+            Host.Run(1.5f);
+            Assert.Equal((true, 5, "179"), (g.jugando, g.vidasnivel7, Texto(f.textpuntos)));
+        }
     }
 
     const string Osatu = "Ez duzu proba osatu.\n\nAlkohola, drogak eta gidatzea ez datoz bat.";

@@ -8,14 +8,14 @@ using Xunit;
 
 public class Prueba6Tests
 {
-    funcionesCiudadPrueba6 f;
-    helicopteroController h;
+    internal funcionesCiudadPrueba6 f;
+    internal helicopteroController h;
     Rigidbody rb;
-    GameObject d1, d2;
+    internal GameObject d1, d2;
 
     /// <summary>The scene at the saved level: puntoInicio1 faces +x with puntoFinal1..3 10, 20 and 30
     /// ahead and the hospital (#Destino2) at 40; the goals are tall trigger columns; stars unlit.</summary>
-    void Escenario(int nivel = 0)
+    internal void Escenario(int nivel = 0)
     {
         Escena.Nueva("ejercicio6", nivel);
         Escena.Marcas("puntoInicio1", "puntoFinal1", "puntoFinal2", "puntoFinal3", "estrella1", "estrella2", "estrella3",
@@ -115,7 +115,7 @@ public class Prueba6Tests
 
     /// <summary>Drops the helicopter onto a box at <paramref name="vy"/>, then stops it there, as the
     /// ground would (the stand-in has no contact response).</summary>
-    void Choca(GameObject suelo, float vy)
+    internal void Choca(GameObject suelo, float vy)
     {
         rb.transform.position = suelo.transform.position + new Vector3(0, 0.45f, 0);
         rb.velocity = new Vector3(0, vy, 0);
