@@ -65,7 +65,7 @@ public class EscenasTests
     {
         foreach (int n in new[] { 1, 3, 4, 5, 6, 7 })
         {
-            (dynamic f, GameObject yo) = Escenario(n, 0);
+            dynamic f = Escenario(n, 0).f;
             f.invierteVoz();
             Assert.Equal("aotsa: bai", (string)f.tvoz.text);
             if (n < 7) f.verAyuda();
