@@ -115,7 +115,7 @@ public class Prueba6Tests
 
     /// <summary>Drops the helicopter onto a box at <paramref name="vy"/>, then stops it there, as the
     /// ground would (the stand-in has no contact response).</summary>
-    internal void Choca(GameObject suelo, float vy)
+    void Choca(GameObject suelo, float vy)
     {
         rb.transform.position = suelo.transform.position + new Vector3(0, 0.45f, 0);
         rb.velocity = new Vector3(0, vy, 0);
