@@ -143,13 +143,13 @@ public class patineteController : MonoBehaviour
         {
             g.mensajeError = 15;
         }
-        if (g.rsuelo == "asfalto" && g.suelo == "cebraVerde")
-        {
-            g.mensajeError = 22;
-        }
         if (g.suelo == "cebraRojo" || g.suelo == "cebraVerde")
         {
             g.mensajeError = 24;
+        }
+        if (g.rsuelo == "asfalto" && g.suelo == "cebraVerde")
+        {
+            g.mensajeError = 22;
         }
         if (g.rsuelo == "acera" && g.suelo == "cebra")
         {

@@ -32,6 +32,10 @@ public class peatonController : MonoBehaviour
             // below, after this line has scaled the forward step.
             axis = axis * this.empuje * Time.deltaTime;
         }
+        else
+        {
+            axis = 0f;
+        }
         if (num < 0.1f && num > -0.1f)
         {
             num = 0f;

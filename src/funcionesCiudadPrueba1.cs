@@ -246,7 +246,7 @@ public class funcionesCiudadPrueba1 : MonoBehaviour
 		g.respondidoA = 0;
 		string P;
 		int nP;
-		nP=(int)(Random.value*23);
+		nP=Random.Range(0, 23);
 		string pregunta2=g.preguntas[nP];
 		string respuesta2_2=g.respuestas1[nP];
 		string respuesta2_1=g.respuestas2[nP];
@@ -257,7 +257,7 @@ public class funcionesCiudadPrueba1 : MonoBehaviour
 
 
 		P = pregunta2+"\n";
-				switch ((int)(Random.value * 3)) {
+				switch (Random.Range(0, 3)) {
 				case 0:
 					rA="a) "+respuesta2_2;
 					rB="b) "+respuesta2_1;

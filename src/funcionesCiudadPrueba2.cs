@@ -406,7 +406,7 @@ public class funcionesCiudadPrueba2 : MonoBehaviour
         int id;
 
         // seleccionamos una pregunta al azar
-        id = (int)(UnityEngine.Random.value * 54);
+        id = UnityEngine.Random.Range(0, 54);
         Debug.Log("pregunta numero " + id);
 
         string pregunta = g.preguntas[id];
@@ -421,7 +421,7 @@ public class funcionesCiudadPrueba2 : MonoBehaviour
         respuestasaschivo = pregunta + "\n";
 
         // mezclamos las respuestas y guardamos la posicion de la buena respuesta
-        switch ((int)(UnityEngine.Random.value * 3)) {
+        switch (UnityEngine.Random.Range(0, 3)) {
 
             case 0:
                 texto1 = "a) " + r1;

@@ -391,7 +391,7 @@ public class funcionesCiudadPrueba3 : MonoBehaviour
 		string mensaje;
 		// The index is used for all four tables, so g.preguntas, g.respuestas1, g.respuestas2 and
 		// g.respuestas3 must stay aligned entry by entry.
-		int IALEA = (int)(UnityEngine.Random.value * 66);
+		int IALEA = UnityEngine.Random.Range(0, 66);
 		Debug.Log ("pregunta numero " + IALEA.ToString ());
 		var cadena = g.preguntas [IALEA];
 		var respA = g.respuestas1 [IALEA];
@@ -404,7 +404,7 @@ public class funcionesCiudadPrueba3 : MonoBehaviour
 		mensaje = cadena + "\n";
 		// g.respuestas1 always holds the right answer. Each case records which letter it lands on.
 		// For example, case 2 puts respA in slot c, so g.correcta is 3.
-		switch ((int)(UnityEngine.Random.value * 3)) {
+		switch (UnityEngine.Random.Range(0, 3)) {
 		case 0:
 			respAx = "a) " + respA;
 			respBx = "b) " + respB;

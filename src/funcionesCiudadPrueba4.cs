@@ -295,9 +295,7 @@ public class funcionesCiudadPrueba4 : MonoBehaviour
 		g.hayPregunta = 2;	
 		g.respondidoA = 0;
 		string a;
-		// Random.value can return exactly 1, which would make the index g.npreguntas, one past the
-		// last question, whenever the arrays hold exactly g.npreguntas entries.
-		int pregunta = (int)(UnityEngine.Random.value * g.npreguntas);
+		int pregunta = UnityEngine.Random.Range(0, g.npreguntas);
 		Debug.Log("pregunta numero " + pregunta);
 		string preg = g.preguntas[pregunta];
 		string r1 = g.respuestas1[pregunta];
@@ -309,7 +307,7 @@ public class funcionesCiudadPrueba4 : MonoBehaviour
 
 		// Picks which of the three answer slots holds r1, the correct answer. g.correcta records
 		// that slot as 1 for a, 2 for b and 3 for c, so it can be compared with g.respondidoA.
-		int n = (int)(UnityEngine.Random.value * 3);
+		int n = UnityEngine.Random.Range(0, 3);
 		switch(n){
 		case 0:
 			m1 = "a) " + r1; m2 = "b) " + r2; m3 = "c) " + r3;

@@ -375,7 +375,7 @@ public class funcionesCiudadPrueba5 : MonoBehaviour {
 		g.hayPregunta = 2;
 		g.respondidoA = 0;					// ninguna de las respuestas ha sido respondida
 		string texto;
-		int pnum = (int)(UnityEngine.Random.value*g.npreguntas);
+		int pnum = UnityEngine.Random.Range(0, g.npreguntas);
 		Debug.Log ("pregunta numero "+pnum);
 		string p = g.preguntas[pnum];
 		string r1 = g.respuestas1[pnum];
@@ -387,7 +387,7 @@ public class funcionesCiudadPrueba5 : MonoBehaviour {
 		texto = p +"\n";
 		// r1 always holds the right answer. Each layout puts it in one slot, and correcta records
 		// that slot (1 = a, 2 = b, 3 = c) for comparison with respondidoA.
-		switch((int)(UnityEngine.Random.value*3)) {
+		switch(UnityEngine.Random.Range(0, 3)) {
 		case 0:			// la primera es la válida
 			rtemp1 = "a) "+r1;
 			rtemp2 = "b) "+r2;

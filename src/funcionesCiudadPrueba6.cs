@@ -362,9 +362,7 @@ void Start()
 			//======= cataloga la pregunta
 
 			string texto;
-			// Random.value can be 1, which would give nazar == npreguntas; the four arrays must
-			// have at least npreguntas entries.
-			int nazar = (int)(UnityEngine.Random.value * g.npreguntas);
+			int nazar = UnityEngine.Random.Range(0, g.npreguntas);
 			string azar = g.preguntas [nazar];
 			string azar1 = g.respuestas1 [nazar];
 			string azar2 = g.respuestas2 [nazar];
@@ -379,7 +377,7 @@ void Start()
 		texto = azar + "\n";
 		// respuestas1 holds the correct answer; correcta records which button (1 to 3) now shows
 		// it. Only three of the six orders are used.
-		int orden=(int)(UnityEngine.Random.value*3);
+		int orden=UnityEngine.Random.Range(0, 3);
 		switch(orden){
 		case 0:
 			sa="a) "+azar1;

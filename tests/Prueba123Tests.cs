@@ -124,8 +124,10 @@ public class Prueba123Tests
         Assert.Equal(("baseMensajesSalida", true), (GameObject.Find("baseMensajesIni").GetComponent<Animation>().playing, (bool)f.bmenu.activeSelf));
 
         Input.SetAxis("Horizontal", 1);
+        Input.SetAxis("Vertical", 0.05f);
         Host.Frames(69);
         Assert.Equal(89.7f, jugador.transform.eulerAngles.y, 1);
+        Assert.Equal(new Vector3(0, 0.2f, 0), jugador.transform.position);
         Assert.Equal("correr", jugador.GetComponent<Animator>().playing);
         Input.SetAxis("Horizontal", 0);
         Input.SetAxis("Vertical", 1);
@@ -327,7 +329,7 @@ public class Prueba123Tests
     {
         Prueba(3, 0, false);
         foreach ((int codigo, string[] suelos) in new[] {
-            (15, new[] { "asfalto", "#aceraPnivel" }), (24, new[] { "asfalto", "cebraVerde" }), (24, new[] { "asfalto", "cebraRojo" }),
+            (15, new[] { "asfalto", "#aceraPnivel" }), (22, new[] { "asfalto", "cebraVerde" }), (24, new[] { "asfalto", "cebraRojo" }),
             (24, new[] { "acera", "cebra" }), (23, new[] { "acera", "cebraAzul" }), (23, new[] { "carrilbici", "cebraAzul" }),
             (0, new[] { "asfalto", "cebra", "cebraAzul", "cebraLila" }), (25, new[] { "acera", "cebraLila" }),
             (26, new[] { "prohibidoOut", "prohibidoIn" }), (0, new[] { "asfalto", "zonaStop", "asfalto" }) })

@@ -118,7 +118,8 @@ namespace UnityEngine
     public static class Random
     {
         static System.Random source = new System.Random();
-        public static float value { get { return (float)source.NextDouble(); } }
+        /// <summary>An int from min up to max, max excluded, as the engine's int form.</summary>
+        public static int Range(int min, int max) { return source.Next(min, max); }
         public static void InitState(int seed) { source = new System.Random(seed); }
     }
 
