@@ -68,7 +68,7 @@ public class SmoothFollow : MonoBehaviour
         base.transform.LookAt(this.target);
     }
 
-    public UnityEngine.Transform target;
+    public Transform target;
 
     private float velocidad;
 

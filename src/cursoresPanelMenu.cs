@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.CompilerServices;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
@@ -55,7 +54,7 @@ public class cursoresPanelMenu : MonoBehaviour
                     {
                         return;
                     }
-                    global::UnityEngine.SceneManagement.SceneManager.LoadScene("zcreditos");
+                    SceneManager.LoadScene("zcreditos");
                 }
                 else
                 {

@@ -1,5 +1,3 @@
-using System;
-using System.Runtime.CompilerServices;
 using UnityEngine;
 
 /// <summary>
@@ -15,7 +13,7 @@ public class destruyeNenesMenu : MonoBehaviour
         {
             if (i != characterSelected)
             {
-                UnityEngine.Object.Destroy(GameObject.Find("NENES/nene" + i));
+                Destroy(GameObject.Find("NENES/nene" + i));
             }
         }
     }

@@ -337,7 +337,7 @@ void Start()
 				if (borroso.color.a < 1) {
 					Color colorborroso = borroso.color;
 					// Blur opacity reaches full after 100 s of play.
-					colorborroso.a = (float)cronofloat / (float)100;
+					colorborroso.a = cronofloat / 100;
 					borroso.color = colorborroso;
 				}
 		}

@@ -1,5 +1,3 @@
-using System;
-using System.Runtime.CompilerServices;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -34,7 +32,7 @@ public class opcionesInicio : MonoBehaviour
             }
             else
             {
-                global::UnityEngine.SceneManagement.SceneManager.LoadScene("99Creditos");
+                SceneManager.LoadScene("99Creditos");
             }
         }
     }

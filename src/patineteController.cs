@@ -1,5 +1,3 @@
-using System;
-using System.Runtime.CompilerServices;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
@@ -250,19 +248,19 @@ public class patineteController : MonoBehaviour
         string name = trig.gameObject.name;
         if (g.ejercicio3 == 1 && name == "puntoMedio12")
         {
-            UnityEngine.Object.Destroy(GameObject.Find("puntoMedio12"));
+            Destroy(GameObject.Find("puntoMedio12"));
             this.destino.transform.position = GameObject.Find("puntoFinal12").transform.position;
         }
         if (g.ejercicio3 > 1)
         {
             if (name == "puntoMedio13A")
             {
-                UnityEngine.Object.Destroy(GameObject.Find("puntoMedio13A"));
+                Destroy(GameObject.Find("puntoMedio13A"));
                 this.destino.transform.position = GameObject.Find("puntoMedio13B").transform.position;
             }
             if (name == "puntoMedio13B")
             {
-                UnityEngine.Object.Destroy(GameObject.Find("puntoMedio13B"));
+                Destroy(GameObject.Find("puntoMedio13B"));
                 this.destino.transform.position = GameObject.Find("puntoFinal13").transform.position;
             }
         }

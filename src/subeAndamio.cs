@@ -1,5 +1,3 @@
-using System;
-using System.Runtime.CompilerServices;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -18,7 +16,7 @@ public class subeAndamio : MonoBehaviour
     {
         if (GameObject.Find("YO") != null && GameObject.Find("andamioArriba") != null && GameObject.Find("YO").transform.position == GameObject.Find("andamioArriba").transform.position)
         {
-            UnityEngine.Object.Destroy(GameObject.Find("andamioArriba"));
+            Destroy(GameObject.Find("andamioArriba"));
             GameObject.Find("YO").GetComponent<Rigidbody>().isKinematic = false;
         }
     }
