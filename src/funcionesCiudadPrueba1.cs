@@ -244,7 +244,6 @@ public class funcionesCiudadPrueba1 : MonoBehaviour
 		g.mensajeError = 0;
 		g.hayPregunta = 2;
 		g.respondidoA = 0;
-		string P;
 		int nP;
 		nP=Random.Range(0, 23);
 		string pregunta2=g.preguntas[nP];
@@ -256,7 +255,6 @@ public class funcionesCiudadPrueba1 : MonoBehaviour
 		string rC="";
 
 
-		P = pregunta2+"\n";
 				switch (Random.Range(0, 3)) {
 				case 0:
 					rA="a) "+respuesta2_2;
@@ -277,7 +275,6 @@ public class funcionesCiudadPrueba1 : MonoBehaviour
 					g.correcta = 3;
 					break;
 				}
-		P +=rA+"\n"+rB+"\n"+rC;
 		botonA.SetActive(true);
 		botonB.SetActive(true);
 		botonC.SetActive(true);

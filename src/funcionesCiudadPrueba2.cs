@@ -402,7 +402,6 @@ public class funcionesCiudadPrueba2 : MonoBehaviour
         // definimos la pregunta
         g.hayPregunta = 2;
         g.respondidoA = 0;
-        string respuestasaschivo;
         int id;
 
         // seleccionamos una pregunta al azar
@@ -416,9 +415,6 @@ public class funcionesCiudadPrueba2 : MonoBehaviour
         string texto1 = "";
         string texto2 = "";
         string texto3 = "";
-
-        // mostramos la pregunta
-        respuestasaschivo = pregunta + "\n";
 
         // mezclamos las respuestas y guardamos la posicion de la buena respuesta
         switch (UnityEngine.Random.Range(0, 3)) {
@@ -444,7 +440,6 @@ public class funcionesCiudadPrueba2 : MonoBehaviour
 
         }
 
-        respuestasaschivo += texto1 + "\n" + texto2 + "\n" + texto3;
 
         botonA.SetActive(true);
         botonB.SetActive(true);

@@ -388,7 +388,6 @@ public class funcionesCiudadPrueba3 : MonoBehaviour
 		g.hayPregunta = 2;
 		g.respondidoA = 0;
 		//SELECCIONA LA PREGUNTA E INDICA CUAL ES LA CORRECTA
-		string mensaje;
 		// The index is used for all four tables, so g.preguntas, g.respuestas1, g.respuestas2 and
 		// g.respuestas3 must stay aligned entry by entry.
 		int IALEA = UnityEngine.Random.Range(0, 66);
@@ -401,7 +400,6 @@ public class funcionesCiudadPrueba3 : MonoBehaviour
 		var respBx = "";
 		var respCx = "";
 		//DA UN ORDEN DISTINTO A LAS RESPUESTAS
-		mensaje = cadena + "\n";
 		// g.respuestas1 always holds the right answer. Each case records which letter it lands on.
 		// For example, case 2 puts respA in slot c, so g.correcta is 3.
 		switch (UnityEngine.Random.Range(0, 3)) {
@@ -424,7 +422,6 @@ public class funcionesCiudadPrueba3 : MonoBehaviour
 			g.correcta = 3;
 			break;
 		}
-		mensaje = mensaje + respAx + "\n" + respBx + "\n" + respCx;
 		//MUESTRA LOS BOTONES PARA RESPONDER
 		botonA.SetActive (true);
 		botonB.SetActive (true);

@@ -294,7 +294,6 @@ public class funcionesCiudadPrueba4 : MonoBehaviour
 		g.mensajeError = 0;
 		g.hayPregunta = 2;	
 		g.respondidoA = 0;
-		string a;
 		int pregunta = UnityEngine.Random.Range(0, g.npreguntas);
 		Debug.Log("pregunta numero " + pregunta);
 		string preg = g.preguntas[pregunta];
@@ -302,7 +301,6 @@ public class funcionesCiudadPrueba4 : MonoBehaviour
 		string r2 = g.respuestas2[pregunta];
 		string r3 = g.respuestas3[pregunta];
 		string m1 =""; string m2 =""; string m3="";
-		a = preg + "\n";
 
 
 		// Picks which of the three answer slots holds r1, the correct answer. g.correcta records
@@ -323,7 +321,6 @@ public class funcionesCiudadPrueba4 : MonoBehaviour
 			break;
 
 		}
-		a += m1 + "\n" + m2 + "\n" + m3;
 
 		botonA.SetActive(true);
 		botonB.SetActive(true);

@@ -374,7 +374,6 @@ public class funcionesCiudadPrueba5 : MonoBehaviour {
 		// question is open.
 		g.hayPregunta = 2;
 		g.respondidoA = 0;					// ninguna de las respuestas ha sido respondida
-		string texto;
 		int pnum = UnityEngine.Random.Range(0, g.npreguntas);
 		Debug.Log ("pregunta numero "+pnum);
 		string p = g.preguntas[pnum];
@@ -384,7 +383,6 @@ public class funcionesCiudadPrueba5 : MonoBehaviour {
 		string rtemp1 = "";
 		string rtemp2 = "";
 		string rtemp3 = "";
-		texto = p +"\n";
 		// r1 always holds the right answer. Each layout puts it in one slot, and correcta records
 		// that slot (1 = a, 2 = b, 3 = c) for comparison with respondidoA.
 		switch(UnityEngine.Random.Range(0, 3)) {
@@ -407,7 +405,6 @@ public class funcionesCiudadPrueba5 : MonoBehaviour {
 			g.correcta = 3;
 			break;
 		}
-		texto = texto + rtemp1 +"\n" +rtemp2+"\n" +rtemp3;
 		botonA.SetActive (true);
 		botonB.SetActive (true);
 		botonC.SetActive (true);

@@ -361,7 +361,6 @@ void Start()
 			
 			//======= cataloga la pregunta
 
-			string texto;
 			int nazar = UnityEngine.Random.Range(0, g.npreguntas);
 			string azar = g.preguntas [nazar];
 			string azar1 = g.respuestas1 [nazar];
@@ -374,7 +373,6 @@ void Start()
 			string sb = "";
 			string sc = "";
 
-		texto = azar + "\n";
 		// respuestas1 holds the correct answer; correcta records which button (1 to 3) now shows
 		// it. Only three of the six orders are used.
 		int orden=UnityEngine.Random.Range(0, 3);
@@ -399,7 +397,6 @@ void Start()
 			break;
 		}//swicth
 
-			texto +=sa+"\n"+sb+"\n"+sc;
 
 			botonA.SetActive(true);
 			botonB.SetActive(true);
