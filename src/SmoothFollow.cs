@@ -21,7 +21,7 @@ public class SmoothFollow : MonoBehaviour
 
     public virtual void FixedUpdate()
     {
-        float num = 0f;
+        float inclinacion = 0f;
         if (!this.target)
         {
             return;
@@ -37,33 +37,33 @@ public class SmoothFollow : MonoBehaviour
         // Eases rvelocidad by a fifth of the gap each step; it adds rvelocidad/10 to the distance.
         // velocidad is never assigned here, so it stays 0.
         this.rvelocidad += (this.velocidad - this.rvelocidad) / 5f;
-        float y = this.target.eulerAngles.y;
-        float num2 = this.target.position.y + this.deltaTarget;
-        float current = base.transform.eulerAngles.y;
-        float num3 = base.transform.position.y;
-        current = Mathf.LerpAngle(current, y, this.subStepsR * Time.deltaTime);
-        num3 = Mathf.Lerp(num3, num2, this.subStepsH * Time.deltaTime);
-        Quaternion rotation = Quaternion.Euler(0f, current, 0f);
+        float wantedRotationAngle = this.target.eulerAngles.y;
+        float wantedHeight = this.target.position.y + this.deltaTarget;
+        float currentRotationAngle = base.transform.eulerAngles.y;
+        float currentHeight = base.transform.position.y;
+        currentRotationAngle = Mathf.LerpAngle(currentRotationAngle, wantedRotationAngle, this.subStepsR * Time.deltaTime);
+        currentHeight = Mathf.Lerp(currentHeight, wantedHeight, this.subStepsH * Time.deltaTime);
+        Quaternion rotation = Quaternion.Euler(0f, currentRotationAngle, 0f);
         base.transform.position = this.target.position;
         base.transform.position -= rotation * Vector3.forward * (this.distancia + this.rvelocidad / 10f);
         // Prometeus's X tilt raises the camera by tilt/200, capped at 0.3, for example 40° gives
         // 0.2; readings of 90° or more give 0, because eulerAngles turns negative tilts into
         // values near 360.
-        num = Mathf.Abs(GameObject.Find("Prometeus").transform.eulerAngles.x);
-        if (num < 90f)
+        inclinacion = Mathf.Abs(GameObject.Find("Prometeus").transform.eulerAngles.x);
+        if (inclinacion < 90f)
         {
-            num /= 200f;
-            if (num > 0.3f)
+            inclinacion /= 200f;
+            if (inclinacion > 0.3f)
             {
-                num = 0.3f;
+                inclinacion = 0.3f;
             }
         }
         else
         {
-            num = 0f;
+            inclinacion = 0f;
         }
         Vector3 position = base.transform.position;
-        position.y = num3 + num;
+        position.y = currentHeight + inclinacion;
         base.transform.position = position;
         base.transform.LookAt(this.target);
     }

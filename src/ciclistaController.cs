@@ -197,18 +197,18 @@ public class ciclistaController : MonoBehaviour
 	void OnTriggerEnter(Collider trig) {
 		if (g.margenerror < 3.5f) return; //no considera errores hasta estabilizarse.
 
-		string k = trig.gameObject.name;
+		string trigname = trig.gameObject.name;
 		// Midpoints move the destination marker along the route for each exercise; each is
 		// destroyed so it fires once.
-		if (g.ejercicio2==1 && k=="puntoMedio12") {
+		if (g.ejercicio2==1 && trigname=="puntoMedio12") {
 			Destroy(GameObject.Find("puntoMedio12") );
 			destino.transform.position = GameObject.Find("puntoFinal12").transform.position;
 		}
-		if (g.ejercicio2>1 && k=="puntoMedio13A") {
+		if (g.ejercicio2>1 && trigname=="puntoMedio13A") {
 			Destroy(GameObject.Find("puntoMedio13A") );
 			destino.transform.position = GameObject.Find("puntoMedio13B").transform.position;
 		}
-		if (g.ejercicio2>1 && k=="puntoMedio13B") {
+		if (g.ejercicio2>1 && trigname=="puntoMedio13B") {
 			Destroy(GameObject.Find("puntoMedio13B") );
 			destino.transform.position = GameObject.Find("puntoFinal13").transform.position;
 		}
@@ -216,7 +216,7 @@ public class ciclistaController : MonoBehaviour
 
 
 		// Reaching the destination is a success code, not a mistake, and silences the bike.
-		if (k=="#Destino") {
+		if (trigname=="#Destino") {
 			g.mensajeError=80; //visited ok
 			GetComponent<Rigidbody>().drag=10;
 			GetComponent<Collider>().enabled=true;
@@ -228,7 +228,7 @@ public class ciclistaController : MonoBehaviour
 			g.jugando=false;
 			return;
 		}
-		if (k=="#AUtoviaEntrada") {
+		if (trigname=="#AUtoviaEntrada") {
 			g.mensajeError=17;
 			GetComponent<Rigidbody>().drag=10;
 			GetComponent<Collider>().enabled=true;
@@ -239,7 +239,7 @@ public class ciclistaController : MonoBehaviour
 			return;
 		}
 		// Crossing the tracks raises error 14 without setting jugando to false here.
-		if (k=="#Vias") {
+		if (trigname=="#Vias") {
 			GetComponent<Rigidbody>().drag=10;
 			GetComponent<Collider>().enabled=true;
 			velocidad=0;

@@ -31,26 +31,26 @@ public class cursoresPanelMenu : MonoBehaviour
     /// </summary>
     public virtual void pulsaBoton()
     {
-        string a = base.name;
-        if (a != null)
+        string boton = base.name;
+        if (boton != null)
         {
-            if (!(a == "bopcion1"))
+            if (!(boton == "bopcion1"))
             {
-                if (!(a == "bopcion2"))
+                if (!(boton == "bopcion2"))
                 {
-                    if (a == "bopcion3")
+                    if (boton == "bopcion3")
                     {
                         // The path is built from the working directory, so the PDF only opens when
                         // the game is started from the folder that holds pdfs.
                         Application.OpenURL(Environment.CurrentDirectory + "/pdfs/Ikaslearen_gida.pdf");
                         return;
                     }
-                    if (a == "bopcion4")
+                    if (boton == "bopcion4")
                     {
                         Application.OpenURL(Environment.CurrentDirectory + "/pdfs/Gelan_Lantzeko_Jolasak.pdf");
                         return;
                     }
-                    if (!(a == "bquit2"))
+                    if (!(boton == "bquit2"))
                     {
                         return;
                     }

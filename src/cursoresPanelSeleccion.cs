@@ -29,14 +29,14 @@ public class cursoresPanelSeleccion : MonoBehaviour
     public virtual void pulsaBoton()
     {
         Debug.Log("pulsado un boton");
-        string a = base.name;
-        if (a != null)
+        string boton = base.name;
+        if (boton != null)
         {
-            if (!(a == "opcion02"))
+            if (!(boton == "opcion02"))
             {
-                if (!(a == "opcion09"))
+                if (!(boton == "opcion09"))
                 {
-                    if (!(a == "quit"))
+                    if (!(boton == "quit"))
                     {
                         return;
                     }

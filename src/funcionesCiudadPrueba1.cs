@@ -246,10 +246,10 @@ public class funcionesCiudadPrueba1 : MonoBehaviour
 		g.respondidoA = 0;
 		int nP;
 		nP=Random.Range(0, 23);
-		string pregunta2=g.preguntas[nP];
-		string respuesta2_2=g.respuestas1[nP];
-		string respuesta2_1=g.respuestas2[nP];
-		string respuesta2_3=g.respuestas3[nP];
+		string pregunta=g.preguntas[nP];
+		string respuesta1=g.respuestas1[nP];
+		string respuesta2=g.respuestas2[nP];
+		string respuesta3=g.respuestas3[nP];
 		string rA="";
 		string rB="";
 		string rC="";
@@ -257,28 +257,28 @@ public class funcionesCiudadPrueba1 : MonoBehaviour
 
 				switch (Random.Range(0, 3)) {
 				case 0:
-					rA="a) "+respuesta2_2;
-					rB="b) "+respuesta2_1;
-					rC="c) "+respuesta2_3;
+					rA="a) "+respuesta1;
+					rB="b) "+respuesta2;
+					rC="c) "+respuesta3;
 					g.correcta = 1;
 					break;
 				case 1:
-					rA="a) "+respuesta2_1;
-					rB="b) "+respuesta2_2;
-					rC="c) "+respuesta2_3;
+					rA="a) "+respuesta2;
+					rB="b) "+respuesta1;
+					rC="c) "+respuesta3;
 					g.correcta = 2;
 					break;
 				case 2:
-					rA="a) "+respuesta2_3;
-					rB="b) "+respuesta2_1;
-					rC="c) "+respuesta2_2;
+					rA="a) "+respuesta3;
+					rB="b) "+respuesta2;
+					rC="c) "+respuesta1;
 					g.correcta = 3;
 					break;
 				}
 		botonA.SetActive(true);
 		botonB.SetActive(true);
 		botonC.SetActive(true);
-		canvaspregunta.text=pregunta2;
+		canvaspregunta.text=pregunta;
 		canvasrespuestas.text = rA+"\n"+rB+"\n"+rC;
 		GameObject.Find ("baseMensajesPreg").GetComponent<Animation>().Play("basePreguntasEntrada");
 		bmenu.SetActive (false);

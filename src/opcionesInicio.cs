@@ -14,12 +14,12 @@ public class opcionesInicio : MonoBehaviour
     /// </summary>
     public virtual void pulsaBoton()
     {
-        string a = base.name;
-        if (a != null)
+        string boton = base.name;
+        if (boton != null)
         {
-            if (!(a == "bquit"))
+            if (!(boton == "bquit"))
             {
-                if (!(a == "blogin"))
+                if (!(boton == "blogin"))
                 {
                     return;
                 }
@@ -43,22 +43,22 @@ public class opcionesInicio : MonoBehaviour
     /// </summary>
     public void controlaNombreUsuario()
     {
-        string text = this.tnombrejugador.text;
-        if (!text.Equals(string.Empty))
+        string nombre = this.tnombrejugador.text;
+        if (!nombre.Equals(string.Empty))
         {
             // The PlayerName entry holds the name itself; an empty result means no saved pupil by
             // that name, since only non-empty names are ever stored.
-            g.nombreJugador = PlayerPrefs.GetString(text + "PlayerName");
+            g.nombreJugador = PlayerPrefs.GetString(nombre + "PlayerName");
             if (!g.nombreJugador.Equals(string.Empty))
             {
                 Debug.Log("jugador existente");
-                g.calidadRender = PlayerPrefs.GetInt(text + "calidadRender");
-                g.ejercicio1 = PlayerPrefs.GetInt(text + "ejercicio1");
-                g.ejercicio2 = PlayerPrefs.GetInt(text + "ejercicio2");
-                g.ejercicio3 = PlayerPrefs.GetInt(text + "ejercicio3");
-                g.ejercicio4 = PlayerPrefs.GetInt(text + "ejercicio4");
-                g.ejercicio5 = PlayerPrefs.GetInt(text + "ejercicio5");
-                g.ejercicio6 = PlayerPrefs.GetInt(text + "ejercicio6");
+                g.calidadRender = PlayerPrefs.GetInt(nombre + "calidadRender");
+                g.ejercicio1 = PlayerPrefs.GetInt(nombre + "ejercicio1");
+                g.ejercicio2 = PlayerPrefs.GetInt(nombre + "ejercicio2");
+                g.ejercicio3 = PlayerPrefs.GetInt(nombre + "ejercicio3");
+                g.ejercicio4 = PlayerPrefs.GetInt(nombre + "ejercicio4");
+                g.ejercicio5 = PlayerPrefs.GetInt(nombre + "ejercicio5");
+                g.ejercicio6 = PlayerPrefs.GetInt(nombre + "ejercicio6");
                 QualitySettings.SetQualityLevel(g.calidadRender, true);
             }
             else
@@ -66,16 +66,16 @@ public class opcionesInicio : MonoBehaviour
                 Debug.Log("jugador nuevo");
                 // A new pupil starts at quality level 1 with all six exercises at 0; these values
                 // are saved to disk right away.
-                PlayerPrefs.SetString(text + "PlayerName", text);
-                PlayerPrefs.SetInt(text + "calidadRender", 1);
-                PlayerPrefs.SetInt(text + "ejercicio1", 0);
-                PlayerPrefs.SetInt(text + "ejercicio2", 0);
-                PlayerPrefs.SetInt(text + "ejercicio3", 0);
-                PlayerPrefs.SetInt(text + "ejercicio4", 0);
-                PlayerPrefs.SetInt(text + "ejercicio5", 0);
-                PlayerPrefs.SetInt(text + "ejercicio6", 0);
+                PlayerPrefs.SetString(nombre + "PlayerName", nombre);
+                PlayerPrefs.SetInt(nombre + "calidadRender", 1);
+                PlayerPrefs.SetInt(nombre + "ejercicio1", 0);
+                PlayerPrefs.SetInt(nombre + "ejercicio2", 0);
+                PlayerPrefs.SetInt(nombre + "ejercicio3", 0);
+                PlayerPrefs.SetInt(nombre + "ejercicio4", 0);
+                PlayerPrefs.SetInt(nombre + "ejercicio5", 0);
+                PlayerPrefs.SetInt(nombre + "ejercicio6", 0);
                 PlayerPrefs.Save();
-                g.nombreJugador = text;
+                g.nombreJugador = nombre;
                 g.calidadRender = 1;
                 g.ejercicio1 = 0;
                 g.ejercicio2 = 0;

@@ -190,9 +190,9 @@ public class patineteController : MonoBehaviour
         {
             return;
         }
-        string text = col.gameObject.name.Substring(0, 4);
-        Debug.Log("colisiondo con " + text);
-        if (text == "#chi" && g.pedaleando)
+        string obstaculo = col.gameObject.name.Substring(0, 4);
+        Debug.Log("colisiondo con " + obstaculo);
+        if (obstaculo == "#chi" && g.pedaleando)
         {
             g.mensajeError = 18;
             base.GetComponent<Rigidbody>().drag = 10f;
@@ -202,7 +202,7 @@ public class patineteController : MonoBehaviour
             g.hayPregunta = 1;
             g.jugando = false;
         }
-        else if (text == "#Car")
+        else if (obstaculo == "#Car")
         {
             base.GetComponent<AudioSource>().PlayOneShot(this.atropello);
             g.mensajeError = 19;
@@ -213,7 +213,7 @@ public class patineteController : MonoBehaviour
             g.hayPregunta = 1;
             g.jugando = false;
         }
-        else if (text == "#Apa")
+        else if (obstaculo == "#Apa")
         {
             base.GetComponent<AudioSource>().PlayOneShot(this.atropello);
             g.mensajeError = 20;
@@ -222,7 +222,7 @@ public class patineteController : MonoBehaviour
             g.hayPregunta = 1;
             g.jugando = false;
         }
-        else if (text == "#tre")
+        else if (obstaculo == "#tre")
         {
             base.GetComponent<AudioSource>().PlayOneShot(this.atropello);
             GameObject.Find("trenNaranja").GetComponent<Animation>().Stop();

@@ -19,29 +19,29 @@ public class peatonController : MonoBehaviour
     public void DesplazamientoAMano()
     {
         this.movimiento = 0;
-        float axis = Input.GetAxis("Vertical");
-        float num = Input.GetAxis("Horizontal");
+        float avance = Input.GetAxis("Vertical");
+        float giro = Input.GetAxis("Horizontal");
         // A dead zone of ±0.1 on both axes; turning runs at 65 degrees per second at full input.
-        if (axis > 0.1f || axis < -0.1f)
+        if (avance > 0.1f || avance < -0.1f)
         {
             this.movimiento = 1;
             this.sonidopasos = true;
             // empuje is 0 until the first movement starts, because it is only set to fuerzaEmpuje
             // below, after this line has scaled the forward step.
-            axis = axis * this.empuje * Time.deltaTime;
+            avance = avance * this.empuje * Time.deltaTime;
         }
         else
         {
-            axis = 0f;
+            avance = 0f;
         }
-        if (num < 0.1f && num > -0.1f)
+        if (giro < 0.1f && giro > -0.1f)
         {
-            num = 0f;
+            giro = 0f;
         }
-        if (num != 0f)
+        if (giro != 0f)
         {
             this.movimiento = 1;
-            num = num * 65f * Time.deltaTime;
+            giro = giro * 65f * Time.deltaTime;
         }
         // rmovimiento keeps last frame's state, so the start and stop actions run only on
         // transitions and not every frame.
@@ -62,8 +62,8 @@ public class peatonController : MonoBehaviour
             }
             this.rmovimiento = this.movimiento;
         }
-        base.transform.Translate(0f, 0f, axis);
-        base.transform.Rotate(0f, num, 0f);
+        base.transform.Translate(0f, 0f, avance);
+        base.transform.Rotate(0f, giro, 0f);
         if (this.movimiento == 0 && this.rmovimiento > 0)
         {
             base.GetComponent<Rigidbody>().drag = 10f;
@@ -140,12 +140,12 @@ public class peatonController : MonoBehaviour
             return;
         }
         // The name needs at least 4 characters; children (#chi) are ignored for the pedestrian.
-        string text = col.gameObject.name.Substring(0, 4);
-        if (text == "#chi")
+        string obstaculo = col.gameObject.name.Substring(0, 4);
+        if (obstaculo == "#chi")
         {
             return;
         }
-        if (text == "#tre")
+        if (obstaculo == "#tre")
         {
             base.GetComponent<AudioSource>().PlayOneShot(this.atropello);
             GameObject.Find("trenNaranja").GetComponent<Animation>().Stop();
@@ -155,7 +155,7 @@ public class peatonController : MonoBehaviour
         }
         // The car outcome depends on the current ground: pavement gives 16, cebra gives 97 with
         // question type 9, and anything else gives 99.
-        if (text == "#Car" && g.suelo == "acera")
+        if (obstaculo == "#Car" && g.suelo == "acera")
         {
             base.GetComponent<AudioSource>().PlayOneShot(this.atropello);
             g.mensajeError = 16;
@@ -163,14 +163,14 @@ public class peatonController : MonoBehaviour
             g.jugando = false;
             return;
         }
-        if (text == "#Car" && g.suelo == "cebra")
+        if (obstaculo == "#Car" && g.suelo == "cebra")
         {
             base.GetComponent<AudioSource>().PlayOneShot(this.atropello);
             g.mensajeError = 97;
             g.hayPregunta = 9;
             return;
         }
-        if (text == "#Car")
+        if (obstaculo == "#Car")
         {
             base.GetComponent<AudioSource>().PlayOneShot(this.atropello);
             g.mensajeError = 99;

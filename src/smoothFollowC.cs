@@ -12,19 +12,19 @@ public class smoothFollowC : MonoBehaviour
         {
             return;
         }
-        float y = this.target.eulerAngles.y;
-        float num = this.target.position.y + this.height;
-        float current = base.transform.eulerAngles.y;
-        float num2 = base.transform.position.y;
+        float wantedRotationAngle = this.target.eulerAngles.y;
+        float wantedHeight = this.target.position.y + this.height;
+        float currentRotationAngle = base.transform.eulerAngles.y;
+        float currentHeight = base.transform.position.y;
         // The lerp factor is damping × deltaTime; with heightDamping 100 and 60 fps that is about
         // 1.67, which clamps to 1, so the height snaps.
-        current = Mathf.LerpAngle(current, y, this.rotationDamping * Time.deltaTime);
-        num2 = Mathf.Lerp(num2, num, this.heightDamping * Time.deltaTime);
-        Quaternion rotation = Quaternion.Euler(0f, current, 0f);
+        currentRotationAngle = Mathf.LerpAngle(currentRotationAngle, wantedRotationAngle, this.rotationDamping * Time.deltaTime);
+        currentHeight = Mathf.Lerp(currentHeight, wantedHeight, this.heightDamping * Time.deltaTime);
+        Quaternion rotation = Quaternion.Euler(0f, currentRotationAngle, 0f);
         base.transform.position = this.target.position;
         base.transform.position -= rotation * Vector3.forward * this.distance;
         Vector3 position = base.transform.position;
-        position.y = num2;
+        position.y = currentHeight;
         base.transform.position = position;
         base.transform.LookAt(this.target);
     }
