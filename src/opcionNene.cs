@@ -12,26 +12,25 @@ public class opcionNene : MonoBehaviour
 {//script parte izquierda Menu principal
 
 
-    private GameObject nene1, nene2, nene3, nene4, nene5, nene6, nene7, nene8, nene9, nene10, nene11;
+    private GameObject nene0, nene1, nene2, nene3, nene4, nene5, nene6, nene7, nene8, nene9, nene10;
 
     public virtual void Awake()
     {//recogida de locos
 
 
 
-        // Field numbers are one higher than object names: nene1 holds nene0. All must be active
-        // here, or Find returns null.
-        nene1 = GameObject.Find("NENES/nene0");
-        nene2 = GameObject.Find("NENES/nene1");
-        nene3 = GameObject.Find("NENES/nene2");
-        nene4 = GameObject.Find("NENES/nene3");
-        nene5 = GameObject.Find("NENES/nene4");
-        nene6 = GameObject.Find("NENES/nene5");
-        nene7 = GameObject.Find("NENES/nene6");
-        nene8 = GameObject.Find("NENES/nene7");
-        nene9 = GameObject.Find("NENES/nene8");
-        nene10 = GameObject.Find("NENES/nene9");
-        nene11 = GameObject.Find("NENES/nene10");
+        // All must be active here, or Find returns null.
+        nene0 = GameObject.Find("NENES/nene0");
+        nene1 = GameObject.Find("NENES/nene1");
+        nene2 = GameObject.Find("NENES/nene2");
+        nene3 = GameObject.Find("NENES/nene3");
+        nene4 = GameObject.Find("NENES/nene4");
+        nene5 = GameObject.Find("NENES/nene5");
+        nene6 = GameObject.Find("NENES/nene6");
+        nene7 = GameObject.Find("NENES/nene7");
+        nene8 = GameObject.Find("NENES/nene8");
+        nene9 = GameObject.Find("NENES/nene9");
+        nene10 = GameObject.Find("NENES/nene10");
 
 
     }
@@ -60,6 +59,7 @@ public class opcionNene : MonoBehaviour
     public virtual void ocultaNenes()
     {
 
+        nene0.SetActive(false);
         nene1.SetActive(false);
         nene2.SetActive(false);
         nene3.SetActive(false);
@@ -70,7 +70,6 @@ public class opcionNene : MonoBehaviour
         nene8.SetActive(false);
         nene9.SetActive(false);
         nene10.SetActive(false);
-        nene11.SetActive(false);
 
     }
 
@@ -82,17 +81,17 @@ public class opcionNene : MonoBehaviour
         // If g.characterSelected is outside 0 to 10, all models stay hidden.
         switch (n)
         {
-            case 0: nene1.SetActive(true); break;
-            case 1: nene2.SetActive(true); break;
-            case 2: nene3.SetActive(true); break;
-            case 3: nene4.SetActive(true); break;
-            case 4: nene5.SetActive(true); break;
-            case 5: nene6.SetActive(true); break;
-            case 6: nene7.SetActive(true); break;
-            case 7: nene8.SetActive(true); break;
-            case 8: nene9.SetActive(true); break;
-            case 9: nene10.SetActive(true); break;
-            case 10: nene11.SetActive(true); break;
+            case 0: nene0.SetActive(true); break;
+            case 1: nene1.SetActive(true); break;
+            case 2: nene2.SetActive(true); break;
+            case 3: nene3.SetActive(true); break;
+            case 4: nene4.SetActive(true); break;
+            case 5: nene5.SetActive(true); break;
+            case 6: nene6.SetActive(true); break;
+            case 7: nene7.SetActive(true); break;
+            case 8: nene8.SetActive(true); break;
+            case 9: nene9.SetActive(true); break;
+            case 10: nene10.SetActive(true); break;
 
 
 
