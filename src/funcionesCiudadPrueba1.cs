@@ -307,13 +307,13 @@ public class funcionesCiudadPrueba1 : MonoBehaviour
 			}
 			g.respondidoA = 0;
 			g.hayPregunta = 0;
-			StartCoroutine(retrasoDosSegundos());
+			StartCoroutine(retrasoRespuesta());
 
 
 		}
 	}
 
-	public virtual IEnumerator retrasoDosSegundos() {
+	public virtual IEnumerator retrasoRespuesta() {
 		yield return new WaitForSeconds (1.5f);
 			GameObject.Find("baseMensajesPreg").GetComponent<Animation>().Play("baseMensajesSalida");
 			bmenu.SetActive (true);

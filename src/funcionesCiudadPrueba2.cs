@@ -485,17 +485,16 @@ public class funcionesCiudadPrueba2 : MonoBehaviour
             g.respondidoA = 0;
             g.hayPregunta = 0;
 
-            StartCoroutine(retrasoDosSegundos());
+            StartCoroutine(retrasoRespuesta());
 
         }
 
     }
 
     /// <summary>
-    /// Despite its name, this waits 1.5 seconds so the player can see the result before the panel
-    /// closes.
+    /// Waits 1.5 seconds so the player can see the result before the panel closes.
     /// </summary>
-    public virtual IEnumerator retrasoDosSegundos() {
+    public virtual IEnumerator retrasoRespuesta() {
 
         yield return new WaitForSeconds(1.5f);
 

@@ -454,7 +454,7 @@ public class funcionesCiudadPrueba3 : MonoBehaviour
 				canvasrespuestas.text = "Erantzun zuzena";
 				iconopregunta.GetComponent<Image> ().overrideSprite = sbien;
 				GetComponent<AudioSource> ().PlayOneShot (respondeBien, 1f);
-				// reseteo carries the result into retrasoDosSegundos, which runs after the
+				// reseteo carries the result into retrasoRespuesta, which runs after the
 				// feedback has been shown.
 				reseteo = false;
 			} else {
@@ -467,13 +467,13 @@ public class funcionesCiudadPrueba3 : MonoBehaviour
 			g.respondidoA = 0;
 			g.hayPregunta = 0;
 			//LLAMADA A lLA INSTANCIA DE RETRASO
-			StartCoroutine (retrasoDosSegundos ());
+			StartCoroutine (retrasoRespuesta ());
 		}
 	}
 
-	// ESPERA DOS SEGUNDOS Y VUELVE A CHECKEAR EL NUEVO ESTADO DE LA APLICACION
+	// ESPERA 1,5 SEGUNDOS Y VUELVE A CHECKEAR EL NUEVO ESTADO DE LA APLICACION
 	// Interfaz: Invocado desde esta misma clase (PROGRAMA)
-	public virtual IEnumerator retrasoDosSegundos ()
+	public virtual IEnumerator retrasoRespuesta ()
 	{
 		// Keeps the right or wrong feedback on screen before the window is hidden and play resumes
 		// or the attempt resets.

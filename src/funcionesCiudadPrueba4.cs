@@ -360,7 +360,7 @@ public class funcionesCiudadPrueba4 : MonoBehaviour
 			}
 			g.respondidoA = 0;
 			g.hayPregunta = 0;
-			StartCoroutine(retrasoDosSegundos());
+			StartCoroutine(retrasoRespuesta());
 		}
 	}
 
@@ -368,7 +368,7 @@ public class funcionesCiudadPrueba4 : MonoBehaviour
 	
 	
 	
-	public virtual IEnumerator retrasoDosSegundos(){
+	public virtual IEnumerator retrasoRespuesta(){
 
 		yield return new WaitForSeconds(1.5f);
 

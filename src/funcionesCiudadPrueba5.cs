@@ -441,13 +441,13 @@ public class funcionesCiudadPrueba5 : MonoBehaviour {
 			// while the coroutine waits.
 			g.respondidoA = 0;
 			g.hayPregunta = 0;
-			StartCoroutine (retrasoDosSegundos ());
+			StartCoroutine (retrasoRespuesta ());
 		}
 	}
 
 	// tras un breve retraso se oculta la ventana de la pregunta y se sigue jugando
 	// (o se resetea la misión si falló)
-	public virtual IEnumerator retrasoDosSegundos(){
+	public virtual IEnumerator retrasoRespuesta(){
 		//ocultamos la ventana con la pregunta
 		yield return new WaitForSeconds (1.5f);
 		GameObject.Find("baseMensajesPreg").GetComponent<Animation>().Play("baseMensajesSalida");
@@ -466,7 +466,7 @@ public class funcionesCiudadPrueba5 : MonoBehaviour {
 		inc = 0;
 		textpuntos.text = crono.ToString ();
 		g.mensajeError = 0;
-	} // fin de retrasoDosSegundos
+	} // fin de retrasoRespuesta
 
 	// hago un pequeño retraso y voy cambiando el ejercicio
 	public virtual IEnumerator ReseteoJuego(){

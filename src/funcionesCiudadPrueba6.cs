@@ -465,7 +465,7 @@ void Start()
 					g.respondidoA = 0;
 					g.hayPregunta = 0;
 						
-						StartCoroutine(retrasoDosSegundos());
+						StartCoroutine(retrasoRespuesta());
 
 
 		}//if respondido
@@ -477,9 +477,9 @@ void Start()
 
 
 	/// <summary>
-	/// Name says two seconds but the wait is 1.5 s, long enough to show the result icon.
+	/// The wait is 1.5 s, long enough to show the result icon.
 	/// </summary>
-	public virtual IEnumerator retrasoDosSegundos(){
+	public virtual IEnumerator retrasoRespuesta(){
 
 		yield return new WaitForSeconds (1.5f);
 

@@ -88,19 +88,19 @@ public class g : MonoBehaviour {
 
 
 
-		StartCoroutine (retrasoDosSegundos());
+		StartCoroutine (retrasoTitulo());
 }
 
 	
-	public virtual IEnumerator retrasoDosSegundos(){
+	public virtual IEnumerator retrasoTitulo(){
 
-		// Title canvas stays 3.5 s despite the method name.
+		// The title canvas stays 3.5 s.
 		yield return new WaitForSeconds (3.5f);
 
 		Destroy(GameObject.Find("CANVAS_TITULO"));
 
 
-	}//retrasoDosSegundo
+	}//retrasoTitulo
 
 
 	public void cargaPreguntas(){
