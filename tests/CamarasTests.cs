@@ -1,4 +1,4 @@
-// J16, the cameras and billboards: each follow, look-at and facing script on the engine stand-in,
+// The cameras and billboards: each follow, look-at and facing script on the engine stand-in,
 // run once against a target that walks and turns, then stands.
 using System;
 using UnityEngine;
@@ -32,7 +32,7 @@ public class CamarasTests
     }
 
     [Fact]
-    public void J16_EachCameraAndBillboardFollowsOrFacesTheMovingTarget()
+    public void EachCameraAndBillboardFollowsOrFacesTheMovingTarget()
     {
         Host.Reset();
         GameObject peaton = new GameObject("peaton");

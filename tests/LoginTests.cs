@@ -1,4 +1,4 @@
-// J1, log in: opcionesInicio on the log-in screen, with the engine stand-in playing the engine.
+// Log in: opcionesInicio on the log-in screen, with the engine stand-in playing the engine.
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;

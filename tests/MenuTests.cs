@@ -1,4 +1,4 @@
-// J3 to J7, the menus: each screen's own scripts on the engine stand-in, built from the named
+// The menus: each screen's own scripts on the engine stand-in, built from the named
 // objects they look up or are wired to, with the buttons pressed as the player presses them.
 using System;
 using System.IO;
@@ -47,7 +47,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J3_MainMenuShowsTheUserOpensPanelsScenesAndThePdf()
+    public void MainMenuShowsTheUserOpensPanelsScenesAndThePdf()
     {
         GameObject intro = O("panelintroduccion"), historia = O("panelhistoria"), menu = O("panelmenu");
         Text tmensaje = B<Text>("tmensaje");
@@ -89,7 +89,7 @@ public class MenuTests
     static int[] Shown(GameObject[] nenes) { return Enumerable.Range(0, 11).Where(i => nenes[i] != null && nenes[i].activeSelf).ToArray(); }
 
     [Fact]
-    public void J4_CharacterButtonShowsTheNextSavesItAndLaterOnlyItIsKept()
+    public void CharacterButtonShowsTheNextSavesItAndLaterOnlyItIsKept()
     {
         g.characterSelected = 3;
         GameObject[] nenes = Nenes();
@@ -120,7 +120,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J5_QualityButtonLowersTheQualityAndSavesItUnderThePupilForTheNextLogIn()
+    public void QualityButtonLowersTheQualityAndSavesItUnderThePupilForTheNextLogIn()
     {
         g.calidadRender = 1;
         QualitySettings.SetQualityLevel(1, true);
@@ -168,7 +168,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J6_OtherMenuScreensDoWhatTheirCodeSays()
+    public void OtherMenuScreensDoWhatTheirCodeSays()
     {
         Texture2D mano = new Texture2D();
         GameObject canvas = O("CANVAS"), menu = O("panelMenu", O("panelNegro", canvas)), intro = O("panelIntroduccion", canvas),
@@ -250,7 +250,7 @@ public class MenuTests
     static float Alpha(string estrella) { return GameObject.Find(estrella).GetComponent<Image>().color.a; }
 
     [Fact]
-    public void J7_TestsMenuOpensTest1PagesAndPlaysIt()
+    public void TestsMenuOpensTest1PagesAndPlaysIt()
     {
         g.ejercicio1 = 2;
         Pruebas();

@@ -1,4 +1,4 @@
-// J8 to J10 and J15: tests 1-3 (pedestrian, bicycle, scooter), each scene's own scripts on the
+// Tests 1-3 (pedestrian, bicycle, scooter), each scene's own scripts on the
 // engine stand-in, built from the named objects they look up or are wired to, played frame by frame;
 // then the rules of the three riders' controllers by code, and the life, timer, help and quality paths.
 using System;
@@ -114,7 +114,7 @@ public class Prueba123Tests
     static float Brillo(string estrella) { return GameObject.Find(estrella).GetComponent<Image>().color.a; }
 
     [Fact]
-    public void J8_PedestrianWalksIntoTheRoadLosesALifeThenReachesTheHospital()
+    public void PedestrianWalksIntoTheRoadLosesALifeThenReachesTheHospital()
     {
         Prueba(1, 0, true, "acera", "acera", "acera", "acera");
         Escena.Caja("asfalto", new Vector3(10, -0.5f, 0), new Vector3(10, 1, 10));
@@ -161,7 +161,7 @@ public class Prueba123Tests
     }
 
     [Fact]
-    public void J9_BicycleSpeaksWhenAskedPassesTheWaypointAnswersAndArrives()
+    public void BicycleSpeaksWhenAskedPassesTheWaypointAnswersAndArrives()
     {
         Prueba(2, 1, true, "carrilbici", "carrilbici", "acera", "carrilbici");
         WindowsVoice voz = WindowsVoice.theVoice;
@@ -212,7 +212,7 @@ public class Prueba123Tests
     }
 
     [Fact]
-    public void J10_ScooterOnTheFootpathAnswersPassesBothWaypointsAndArrivesAtTheTopLevel()
+    public void ScooterOnTheFootpathAnswersPassesBothWaypointsAndArrivesAtTheTopLevel()
     {
         Prueba(3, 3, true, "asfalto", "asfalto", "Terreno1", "asfalto");
         Assert.Contains("erosi bi opari", (string)f.mensajeini.text);
@@ -238,7 +238,7 @@ public class Prueba123Tests
     }
 
     [Fact]
-    public void J15_AnswerButtonsGiveTheirNumberTheSceneJudgesAndBackLeaves()
+    public void AnswerButtonsGiveTheirNumberTheSceneJudgesAndBackLeaves()
     {
         Prueba(3, 0, true, "asfalto");
         Escena.Caja("#Vias", new Vector3(0, 0.5f, 3), new Vector3(10, 1, 1), true);

@@ -1,4 +1,4 @@
-// J11, J12 and J14, tests 4, 5 and 7 (car, bus, alcohol and drugs): each scene's own scripts on the
+// Tests 4, 5 and 7 (car, bus, alcohol and drugs): each scene's own scripts on the
 // engine stand-in, built from the named objects they look up or are wired to. The test plays the
 // pupil (axes, C, the start and answer buttons) and the engine's wheels (the Rigidbody's velocity).
 using System;
@@ -77,7 +77,7 @@ public class Prueba457Tests
     static WheelCollider[] Ruedas(dynamic s) { return new WheelCollider[] { s.frontDriverW, s.frontPassengerW, s.rearDriverW, s.rearPassengerW }; }
 
     [Fact]
-    public void J11_CarDrivesByTheAxes_SwitchesViews_AnswersAFault_ReachesTheGoal_ShowsWhatIsNear()
+    public void CarDrivesByTheAxes_SwitchesViews_AnswersAFault_ReachesTheGoal_ShowsWhatIsNear()
     {
         GameObject[] coches = null, chicos = null;
         Transform camara = null;
@@ -141,7 +141,7 @@ public class Prueba457Tests
     }
 
     [Fact]
-    public void J12_BusSwitchesItsViews_FollowsItsLevelsWaypoint_AndReachesTheGoal()
+    public void BusSwitchesItsViews_FollowsItsLevelsWaypoint_AndReachesTheGoal()
     {
         BusController bus = (BusController)Ciudad(true, 1, () => Paso("puntoMedio12"));
         Assert.Equal(new Vector3(10, 0, 100), vehiculo.transform.position);
@@ -299,7 +299,7 @@ public class Prueba457Tests
     }
 
     [Fact]
-    public void J14_DrugRunShowsTheReadingSwaysNarrowsBlurs_TheGoalAppearsAndEndsWell_ThenLeaves()
+    public void DrugRunShowsTheReadingSwaysNarrowsBlurs_TheGoalAppearsAndEndsWell_ThenLeaves()
     {
         Drogas(() => Caja("activacionDestino", 0, 0.5f, 115, true));
         SimpleDrogasController ruedas = vehiculo.GetComponent<SimpleDrogasController>();

@@ -1,5 +1,5 @@
-// J13, the helicopter (prueba6_helicoptero): funcionesCiudadPrueba6 and helicopteroController on the
-// engine stand-in, in a scene of only the objects they look up or are wired to; J17, the scaffold.
+// The helicopter (prueba6_helicoptero): funcionesCiudadPrueba6 and helicopteroController on the
+// engine stand-in, in a scene of only the objects they look up or are wired to; then the scaffold.
 using System;
 using System.Linq;
 using UnityEngine;
@@ -37,7 +37,7 @@ public class Prueba6Tests
     static Vector3 En(string marca) { return GameObject.Find(marca).transform.position; }
 
     [Fact]
-    public void J13_TheHelicopterRisesSwitchesViewsFliesToBothGoalsAndPasses()
+    public void TheHelicopterRisesSwitchesViewsFliesToBothGoalsAndPasses()
     {
         Escenario();
         Assert.Equal(("Zoaz autobidera.", "0%", "300"), (f.tmensaje.text, h.textpotencia.text, f.textpuntos.text));
@@ -193,7 +193,7 @@ public class Prueba6Tests
     }
 
     [Fact]
-    public void J17_OnTheScaffoldTopTheMarkerGoesAndYOIsNoLongerKinematic()
+    public void OnTheScaffoldTopTheMarkerGoesAndYOIsNoLongerKinematic()
     {
         Host.Reset();
         GameObject arriba = new GameObject("andamioArriba");

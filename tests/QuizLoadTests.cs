@@ -1,4 +1,4 @@
-// J2, quiz load: g on the first screen reads the quiz from Datuak/ in the folder the game starts in.
+// Quiz load: g on the first screen reads the quiz from Datuak/ in the folder the game starts in.
 // The test output holds a copy of the shipped Datuak/ and is the current folder when tests run.
 using System;
 using System.IO;
