@@ -9,9 +9,9 @@ public class opcionesMenuIni : MonoBehaviour
     /// </summary>
     public virtual void pulsaBoton()
     {
-        string name = base.name;
-        Debug.Log("pulsado sobre " + name);
-        switch (name)
+        string boton = base.name;
+        Debug.Log("pulsado sobre " + boton);
+        switch (boton)
         {
             case "bopc1":
                 this.mostrarPanelIntroduccion();
