@@ -34,9 +34,9 @@ public class cursoresPanelMenu : MonoBehaviour
         string boton = base.name;
         if (boton != null)
         {
-            if (!(boton == "bopcion1"))
+            if (boton != "bopcion1")
             {
-                if (!(boton == "bopcion2"))
+                if (boton != "bopcion2")
                 {
                     if (boton == "bopcion3")
                     {
@@ -50,7 +50,7 @@ public class cursoresPanelMenu : MonoBehaviour
                         Application.OpenURL(Environment.CurrentDirectory + "/pdfs/Gelan_Lantzeko_Jolasak.pdf");
                         return;
                     }
-                    if (!(boton == "bquit2"))
+                    if (boton != "bquit2")
                     {
                         return;
                     }

@@ -32,11 +32,11 @@ public class cursoresPanelSeleccion : MonoBehaviour
         string boton = base.name;
         if (boton != null)
         {
-            if (!(boton == "opcion02"))
+            if (boton != "opcion02")
             {
-                if (!(boton == "opcion09"))
+                if (boton != "opcion09")
                 {
-                    if (!(boton == "quit"))
+                    if (boton != "quit")
                     {
                         return;
                     }

@@ -17,9 +17,9 @@ public class opcionesInicio : MonoBehaviour
         string boton = base.name;
         if (boton != null)
         {
-            if (!(boton == "bquit"))
+            if (boton != "bquit")
             {
-                if (!(boton == "blogin"))
+                if (boton != "blogin")
                 {
                     return;
                 }
